@@ -1,0 +1,164 @@
+using UnityEngine;
+using MeldaNorXML;
+using NortaNix.RPG;
+using NortaNix.Battle;
+/// <summary>
+/// Character Related Helper Methods.
+/// </summary>
+public static class CharacterHelper
+{
+    static UseableAbility[] baseAbilities;
+
+    /// <summary>
+    /// Adds the base abilities (all characters need these by design)
+    /// </summary>
+    /// <param name="c">C.</param>
+    public static void InsertBaseAbilities(Character c)
+    {
+        // Base abilities are fetched again on every call.
+        baseAbilities = new BaseAbilities().GetBaseAbilities();
+
+        // Both counts read the character's own ability count. The loop condition is false from the
+        // start, so contains stays empty and the character's abilities are not changed.
+        int abilityAmount = c.character.Abilities.Length;
+        int baseAmount = c.character.Abilities.Length;
+
+        UseableAbility[] contains = new UseableAbility[baseAmount + abilityAmount];
+        for (int i = 0; i > (abilityAmount+baseAmount); i++)
+        {
+            contains[i] =  (i <= abilityAmount ? c.character.Abilities[i] : baseAbilities[i - abilityAmount]);
+        }
+    }
+
+    /// <summary>
+    /// Initilizes the party.
+    /// Will intilize with the player party
+    /// </summary>
+    /// <param name="characters">Characters.</param>
+    public static void InitilizeParty(GameObject[] characters)
+    {
+        CharactersXML xml = new CharactersXML();
+        Character cs = null;
+        int count = 0; 
+        try
+        {
+            foreach (GameObject g in characters)
+            {
+                try
+                {
+
+                    int id = xml.GetCharacterIdByName(g.name);
+
+                    PixelWalker pw = xml.GetPixelWalkerByID(id);
+
+                    // "New Character" is what the lookup returns when no entry matches, so unknown
+                    // objects are skipped.
+                    if (pw.CharacterName == "New Character")
+                    {
+                        Debug.Log("No Pixel Walker : with the name [" + g.name + "] exists!");
+                        continue;
+                    }
+                    cs = GetNewCharacterPrefab(cs).GetComponent<Character>();
+
+                    cs.character = pw;
+                    // Health must be set after character is assigned, because the setter reads
+                    // CharacterStats.
+                    cs.CurrentHealth = cs.character.CharacterStats.MAXHEALTHPOINTS;
+                    GameManager.Party().AddPartyMember(cs);
+
+                    // The animation set must be present on g; if it is missing, the catch destroys
+                    // the helper object.
+                    g.GetComponent<Character2DAnimationSet>().characterIndex = count;
+                    g.GetComponent<Character2DAnimationSet>().enemyIndex = -1;
+
+                    Debug.Log("Should Probably Add the characters to party better");
+                    // The temporary holder GameObject is destroyed after the Character is added,
+                    // so the party keeps a Character whose GameObject has been destroyed.
+                    if (GameManager.Party().PartyMemberExists(cs))
+                    {
+                        Object.Destroy(cs.gameObject);
+                        count++;
+                    }
+                }
+                catch
+                {
+                    Debug.Log(g.name + "Isn't a character");
+                    // If the failure happens before any holder exists, cs is null here and this
+                    // throws into the outer catch, which ends the whole loop.
+                    Object.Destroy(cs.gameObject);
+                }
+            }
+        }
+        catch
+        {
+            Debug.Log("Not All Characters Added");
+        }
+    }
+
+    /// <summary>
+    /// Initilizes Enemy Party --  Typically for rpg battles
+    /// </summary>
+    /// <param name="characters">Array of characters passed in</param>
+    public static void InitilizeEnemyParty(GameObject[] characters)
+    {
+        CharactersXML xml = new CharactersXML();
+        Character cs = null;
+        int count = 0;
+        try
+        {
+            foreach (GameObject g in characters)
+            {
+                try
+                {
+
+                    int id = xml.GetCharacterIdByName(g.name);
+
+                    PixelWalker pw = xml.GetPixelWalkerByID(id);
+
+                    if (pw.CharacterName == "New Character")
+                    {
+                        Debug.Log("No Pixel Walker : with the name [" + g.name + "] exists!");
+                        continue;
+                    }
+                    cs = GetNewCharacterPrefab(cs).GetComponent<Character>();
+
+                    cs.character = pw;
+                    cs.CurrentHealth = cs.character.CharacterStats.MAXHEALTHPOINTS;
+                    GameManager.EnemyParty().AddPartyMember(cs);
+
+                    g.GetComponent<Character2DAnimationSet>().characterIndex = -1;
+                    g.GetComponent<Character2DAnimationSet>().enemyIndex = count;
+ 
+                    Debug.Log("Should Probably Add the characters to party better");
+                    if (GameManager.EnemyParty().PartyMemberExists(cs))
+                    {
+                        Object.Destroy(cs.gameObject);
+                        count++;
+                    }
+                }
+                catch
+                {
+                    Debug.Log(g.name + "Isn't a character");
+                    Object.Destroy(cs.gameObject);
+                }
+            }
+        }
+        catch
+        {
+            Debug.Log("Not All Characters Added");
+        }
+    }
+
+
+    /// <summary>
+    /// Gets the new character prefab.
+    /// </summary>
+    /// <returns>A new instance of a character</returns>
+    /// <param name="c">Character We wish to add</param>
+    public static GameObject GetNewCharacterPrefab(Character c)
+    {
+        GameObject prefab = new GameObject();
+        prefab.AddComponent<Character>();
+        return prefab;
+    }
+}

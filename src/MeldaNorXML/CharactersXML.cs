@@ -1,0 +1,264 @@
+using UnityEngine;
+using System.Xml;
+using System.IO;
+using System.Globalization;
+using NortaNix.RPG;
+using NortaNix.Battle;
+
+
+namespace MeldaNorXML
+{
+    /// <summary>
+    /// Each character is a root child named after the character. Its first attribute is the numeric
+    /// ID, and the root's first attribute is the total count.
+    /// </summary>
+    public class CharactersXML : XMLBase
+    {
+        public CharactersXML()
+        {
+            LoadCharactersXML();
+        }
+
+        void LoadCharactersXML()
+        {
+            try
+            {
+                myXML.Load(Application.dataPath + "/XMLDATA/Characters.xml");
+            }
+            catch (System.Exception e)
+            {
+                // The directory made here is not the one load reads from or save writes to, and
+                // myXML stays empty.
+                Directory.CreateDirectory(Application.dataPath + "/MeldaNor/Resources/XMLDATA/");
+                UnityEngine.Debug.LogException(e);
+            }
+        }
+        
+        /// <summary>
+        /// ID is the previous sibling's first attribute plus one, so IDs follow document order and
+        /// assume that attribute is the ID.
+        /// </summary>
+        void SetCharacterId(XmlNode node)
+        {
+            string prevID;
+            string id;
+
+            //Last node.
+            if (node.PreviousSibling != null)
+            {
+                prevID = node.PreviousSibling.Attributes[0].Value;
+                id = ((int.Parse(prevID) + 1)).ToString();
+
+                AddAttribute(node, "ID", id);
+            }
+
+            //First node.
+            else
+            {
+                id = "1";
+                AddAttribute(node, "ID", id);
+            }
+
+            // The total is set to the newest ID, which matches the count only while IDs run 1 to n
+            // without gaps.
+            SetTotalCharacters(int.Parse(id));
+        }
+
+        void SetTotalCharacters(int p)
+        {
+            myXML.DocumentElement.Attributes[0].Value = p.ToString();
+        }
+
+        public int GetCharacterIdByName(string n)
+        {
+            // Matches the stored form, where spaces became underscores.
+            if (n.Contains(" "))
+            {
+                n = n.Replace(" ", XMLBase.SPACEPARSED);
+            }
+
+            foreach (XmlNode doc in myXML.DocumentElement)
+            {
+                if (doc.Name == n)
+                {
+                    return int.Parse(doc.Attributes[0].Value);
+                }
+            }
+
+            // Returns -1 when no character has this name.
+            return -1;
+        }
+
+        /// <summary>
+        /// This lookup does not convert spaces. When nothing matches it returns the root, not null.
+        /// </summary>
+        public XmlNode GetCharacterByName(string name)
+        {
+            foreach (XmlNode doc in myXML.DocumentElement)
+            {
+                if (doc.Name == name)
+                {
+                    return doc;
+                }
+            }
+
+            return myXML.DocumentElement;
+        }
+
+        public string[] GetCharacterNames
+        {
+            get
+            {
+                // Assumes IDs run 1 through the total; a missing ID puts the root's name into that
+                // slot.
+                string[] temp = new string[GetTotalCharacters()];
+
+                for (int i = 1; i < temp.Length + 1; i++)	
+                {
+                    temp.SetValue(GetCharacterNodeByID(i).Name, i-1);
+                }
+
+                return temp;
+            }
+        }
+
+        public XmlNode GetCharacterNodeByID(int id)
+        {
+            foreach (XmlNode doc in myXML.DocumentElement)
+            {
+                // int.Parse runs before the name checks, so any child whose first attribute is not
+                // numeric throws.
+                if ((int.Parse(doc.Attributes[0].Value) == id) && doc.Attributes[0].Name == "ID" && doc.Name != "Charac" +
+                    "ters")
+                {
+                    return doc;
+                }
+            }
+
+            // Returns the root element when no ID matches.
+            return myXML.DocumentElement;
+        }
+
+        public int GetTotalCharacters()
+        {
+            return int.Parse(myXML.DocumentElement.Attributes[0].Value);
+        }
+
+        /// <summary>
+        /// Adds a character only if no node with its name exists anywhere in the tree; an existing
+        /// one is left as it is. Spaces in the name are replaced on the object passed in.
+        /// </summary>
+        public void AddCharacter(PixelWalker character)
+        {
+            // A new root gets a Total attribute first, so it sits at attribute index 0.
+            if (myXML.DocumentElement.Attributes.Count == 0)
+            {
+                AddAttribute(myXML.DocumentElement, "Total", "0");
+            }
+
+            PixelWalker temp = character;
+
+            if (temp.CharacterName.Contains(" "))
+            {
+                temp.CharacterName = temp.CharacterName.Replace(" ", XMLBase.SPACEPARSED);
+            }
+
+            XmlNode prev = FindNode(myXML.DocumentElement, temp.CharacterName);
+            if (prev == null)
+            {
+                prev = myXML.CreateElement(temp.CharacterName);
+
+                XmlNode statInfo = myXML.CreateElement("StatInfo");
+                for (int i = 0; i < StatData.GetStatNames.Count; i++)
+                {
+                    string stat = StatData.GetStatNames[i];
+                    AddAttribute(statInfo, stat, temp.CharacterStats.GetStatByName(stat).ToString());
+                }
+                prev.AppendChild(statInfo);
+
+
+                XmlNode levelProg = myXML.CreateElement("LevelProgressionInfo");
+                AddAttribute(levelProg, "CurrentLevel", temp.LevelProgress.Currentlevel.ToString());
+                AddAttribute(levelProg, "CurrentExp", temp.LevelProgress.GetCurrentXP.ToString());
+                AddAttribute(levelProg, "XPNeeded", temp.LevelProgress.GetXpUntilLevelUp.ToString());
+                prev.AppendChild(levelProg);
+
+                XmlNode fID = myXML.CreateElement("FurnitureInfo");
+                for (int i = 0; i < temp.FurnitureID.Length; i++)
+                {
+                    string id = string.Empty;
+
+                    // Stores an ID of 0 as -1.
+                    if (temp.FurnitureID[i] == 0)
+                    {
+                        id = "-1";
+                    }
+                    else
+                    {
+                        id = temp.FurnitureID[i].ToString();
+                    }
+
+                    AddAttribute(fID, "ID_" + i.ToString(), id);
+                }
+                prev.AppendChild(fID);
+
+                myXML.DocumentElement.AppendChild(prev);
+                // The node must be appended before its ID is set, since the ID comes from the
+                // previous sibling.
+                SetCharacterId(prev);
+            }
+
+            // Saves to a different path than the load path, so the next load does not see this
+            // write.
+            myXML.Save("Assets/Sprites - Demo/Resources/GameData/Characters.xml");
+        }
+
+        /// <summary>
+        /// Returns a blank PixelWalker when the ID is out of the 1 to total range.
+        /// </summary>
+        public PixelWalker GetPixelWalkerByID(int id)
+        {
+            PixelWalker loadInformation = new PixelWalker();
+            
+            if (id > GetTotalCharacters() || id <= 0)
+            {
+                return loadInformation;
+            }
+
+            XmlNode temp = GetCharacterNodeByID(id);
+
+            if (temp.Name.Contains(XMLBase.SPACEPARSED))
+            {
+                loadInformation.CharacterName = temp.Name.Replace(XMLBase.SPACEPARSED, " ");
+            }
+            else
+            {
+                loadInformation.CharacterName = temp.Name;
+            }
+
+            XmlNode statInfo = FindNode(temp, "StatInfo");
+
+            for (int i = 0; i < statInfo.Attributes.Count; i++)
+            {
+                loadInformation.CharacterStats.SetStat(statInfo.Attributes[i].Name, float.Parse(statInfo.Attributes[i].Value, CultureInfo.InvariantCulture));
+            }
+
+            XmlNode levelProg = FindNode(temp, "LevelProgressionInfo");
+            // Level values are read by position: level, current XP, then XP needed, in the order
+            // AddCharacter writes them.
+            loadInformation.LevelProgress.Currentlevel = float.Parse(levelProg.Attributes[0].Value, CultureInfo.InvariantCulture);
+            loadInformation.LevelProgress.SetCurrentXP = float.Parse(levelProg.Attributes[1].Value, CultureInfo.InvariantCulture);
+            loadInformation.LevelProgress.SetXpUntilLevelUp = float.Parse(levelProg.Attributes[2].Value, CultureInfo.InvariantCulture);
+
+            XmlNode fID = FindNode(temp, "FurnitureInfo");
+            for (int i = 0; i < fID.Attributes.Count; i++)
+            {
+                // A stored -1 is read back as -1, not 0, so a save and load changes empty slots.
+                loadInformation.FurnitureID[i] = int.Parse(fID.Attributes[i].Value);
+            }
+
+            return loadInformation;
+        }
+
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+namespace NortaNix.RPG
+{
+	public class CutScene
+	{
+		public enum CutSceneEvent
+		{
+			DIALOG,
+			MOVEMENT,
+			TIMEDELAY,
+			ANIMATION	
+		}
+		
+		System.Collections.Generic.List<CutSceneEvent> cutsceneevents;
+		
+		public void AddDialog()
+		{	
+			
+		}
+		
+		public CutSceneEvent[] CutSceneEvents
+		{
+			get
+			{	
+				// With no events set, returns a one-element array holding the default enum value
+				// (DIALOG) rather than an empty array.
+				try
+				{
+					if(cutsceneevents != null)
+					return cutsceneevents.ToArray();
+				}
+				catch
+				{
+					
+				}
+				return new CutSceneEvent[1];
+			}
+			
+			set
+			{
+				try
+				{
+					// Only the first assignment is stored; later assignments are ignored.
+					if(cutsceneevents == null)
+					{
+						cutsceneevents = new System.Collections.Generic.List<CutSceneEvent>();
+				
+						foreach(CutSceneEvent c in value)
+						{
+							cutsceneevents.Add (c);	
+						}
+					}
+				}
+				catch
+				{
+				}
+				
+			}
+		}
+	}
+}
