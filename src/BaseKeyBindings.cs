@@ -94,7 +94,7 @@ public partial class BaseKeyBindings {
 	/// position's binding pair. An unknown action gives KeyCode.None. A Set outside the pair's
 	/// length throws.
 	/// </summary>
-	public virtual KeyCode GetCurrentBinding(string action, int Set){
+	public virtual KeyCode GetCurrentBinding(string action, int Set = 0){
 		int count = 0;
 		foreach (string basekey in _defaultOverworldKeybindingNames){
 			if (basekey == action){

@@ -70,11 +70,11 @@ public class BattleHelper : MonoBehaviour
         {
             // The enemy marker is shown only while the input controller is selecting enemies; the
             // renderer checks keep it from being set again every frame.
-            if (GameManager.Instance().GetInputController().charSelectType != NortaNix.RPG.characterSelectionType.ENEMY && enemiesSelectionObject.renderer.enabled)
+            if (GameManager.Instance().GetInputController().charSelectType != characterSelectionType.ENEMY && enemiesSelectionObject.renderer.enabled)
             {
                 enemiesSelectionObject.renderer.enabled = false;
             }
-            else if (GameManager.Instance().GetInputController().charSelectType == NortaNix.RPG.characterSelectionType.ENEMY && !enemiesSelectionObject.renderer.enabled)
+            else if (GameManager.Instance().GetInputController().charSelectType == characterSelectionType.ENEMY && !enemiesSelectionObject.renderer.enabled)
             {
                 enemiesSelectionObject.renderer.enabled = true;
             }

@@ -83,7 +83,7 @@ public class BattleStarter : MonoBehaviour
 												// Only ticking debuffs are ticked. TimesTicked
 												// indexes TickTimes, so the array must hold an entry
 												// for every tick that can happen before expiry.
-												if (c.character.CurrentDebuffs [i].DebuffTick != DebuffTickType.NONE)
+												if (c.character.CurrentDebuffs [i].DebuffTick != NortaNix.DebuffTick.NONE)
 												if (time >= c.character.CurrentDebuffs [i].TickTimes [c.character.CurrentDebuffs [i].TimesTicked]) {
 														c.character.CurrentDebuffs [i].Tick();
 														Debug.Log("Ticked at [" + time.ToString() +"]");

@@ -245,7 +245,7 @@ public class Character : MonoBehaviour
                     {
                         d.ExpireTime = Time.time + AbilityData.GetDebuffDurationInSeconds(d.DebuffDuration);
 
-                        if (d.DebuffTick != DebuffTickTimes.NONE) { d.CalculateTickTimes(Time.time); }
+                        if (d.DebuffTick != DebuffTick.NONE) { d.CalculateTickTimes(Time.time); }
 
                         character.CurrentDebuffs[i] = d;
                         added = true;

@@ -21,10 +21,10 @@ public class CharacterSelectionController : GenericMenuController {
 						GameManager.Party().SelectedCharacter = SelectedCharacter;
 						Debug.Log(GameManager.Party().SelectedCharacter.character.CharacterName);
 						// The battle GUI is refreshed only on the combat screen. It is looked up
-						// by the object name "BattleMenu", so renaming that object makes this
+						// by the object name "BattleMenuController", so renaming that object makes this
 						// throw, and the catch block logs it as an empty slot.
 						if (GameManager.Instance().GAMESTATE == GameManager.GameState.CombatScreen) {
-								GameObject.Find ("BattleMenu").GetComponent<BattleMenuController> ().UpdateBattleGUI ();
+								GameObject.Find ("BattleMenuController").GetComponent<BattleController> ().UpdateBattleGUI ();
 						}
 				} catch {
 						Debug.Log ("There is not player in Slot 1");
@@ -40,7 +40,7 @@ public class CharacterSelectionController : GenericMenuController {
 						GameManager.Party().SelectedCharacter = SelectedCharacter;
 						Debug.Log(GameManager.Party().SelectedCharacter.character.CharacterName);
 						if (GameManager.Instance().GAMESTATE == GameManager.GameState.CombatScreen) {
-								GameObject.Find ("BattleMenu").GetComponent<BattleMenuController> ().UpdateBattleGUI ();
+								GameObject.Find ("BattleMenuController").GetComponent<BattleController> ().UpdateBattleGUI ();
 						}
 				} catch {
 						Debug.Log ("There is not player in Slot 2");
@@ -56,7 +56,7 @@ public class CharacterSelectionController : GenericMenuController {
 						GameManager.Party().SelectedCharacter = SelectedCharacter;
 						Debug.Log(GameManager.Party().SelectedCharacter.character.CharacterName);
 						if (GameManager.Instance().GAMESTATE == GameManager.GameState.CombatScreen) {
-								GameObject.Find ("BattleMenu").GetComponent<BattleMenuController> ().UpdateBattleGUI ();
+								GameObject.Find ("BattleMenuController").GetComponent<BattleController> ().UpdateBattleGUI ();
 						}
 				} catch {
 						Debug.Log ("There is not player in Slot 3");
@@ -72,7 +72,7 @@ public class CharacterSelectionController : GenericMenuController {
 						GameManager.Party().SelectedCharacter = SelectedCharacter;
 						Debug.Log(GameManager.Party().SelectedCharacter.character.CharacterName);
 						if (GameManager.Instance().GAMESTATE == GameManager.GameState.CombatScreen) {
-								GameObject.Find ("BattleMenu").GetComponent<BattleMenuController> ().UpdateBattleGUI ();
+								GameObject.Find ("BattleMenuController").GetComponent<BattleController> ().UpdateBattleGUI ();
 						}
 				} catch {
 						Debug.Log ("There is not player in Slot 4");

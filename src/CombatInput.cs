@@ -110,7 +110,7 @@ public class CombatInput : GenericMenuController {
 				else
 				{
                     // Any control style other than gamepad or keyboard ignores all input.
-                    if (GameManager.Instance().GetInputController().controlstyle == BaseKeyBindings.controlStyle.keyBoard)
+                    if (GameManager.Instance().GetInputController().controlstyle == BaseKeyBindings.controlStyle.keyBoardMouse)
                     {           
                         if (Input.GetKeyUp(GameManager.Instance().GetInputController().keyboardBindings.GetCurrentBinding("Ability1")))
                         {

@@ -30,6 +30,7 @@ namespace NortaNix
     {
         Loop = 0,
         Once = 1,
+        Hold = 2,
     }
 
     /// <summary>
@@ -96,6 +97,7 @@ namespace NortaNix
         LOW = 1,
         MEDIUM = 2,
         HIGH = 3,
+        EMPTY = 4,
     }
 
     public enum DebuffRemoveType
@@ -111,6 +113,7 @@ namespace NortaNix
         LOW = 1,
         MEDIUM = 2,
         HIGH = 3,
+        EMPTY = 4,
     }
 
     public enum DebuffType
