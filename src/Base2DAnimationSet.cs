@@ -84,13 +84,13 @@ public class Base2DAnimationSet
 	{
 		int outindex = 0;
 		int endframe = 0;
-		// Sums the stored end frames to find the sheet. Because each entry is count minus one,
-		// with two 4-frame sheets an index of 3 maps to sheet 0 and 4..6 map to sheet 1. An index
-		// past every sheet returns the sheet count, one past the last valid sheet.
+		// Sums each sheet's frame count (its stored end frame plus one) to find the sheet. With two
+		// 4-frame sheets, 0..3 map to sheet 0 and 4..7 map to sheet 1. An index past every sheet
+		// returns the sheet count, one past the last valid sheet.
 		foreach(int indextable in spriteEndFrames)
 		{
-			endframe += indextable;
-			if(index <= endframe)
+			endframe += indextable + 1;
+			if(index < endframe)
 				return outindex;
 			outindex++;
 		}

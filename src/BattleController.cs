@@ -71,8 +71,7 @@ public class BattleController : AnimatedGenericMenuController
 			{
                 try
                 {
-                    // Page 2 slot 0 maps to Abilities[4]. Abilities[1] is never reached from any
-                    // button.
+                    // Page 2 slot 0 maps to Abilities[4].
                     selected.character.Abilities[4].Use(selected);
                 }
                 catch
@@ -96,7 +95,7 @@ public class BattleController : AnimatedGenericMenuController
 			{
                 try
                 {
-                    selected.character.Abilities[2].Use(selected);
+                    selected.character.Abilities[1].Use(selected);
                 }
                 catch
                 {
@@ -130,7 +129,7 @@ public class BattleController : AnimatedGenericMenuController
 			{
                 try
                 {
-                    selected.character.Abilities[3].Use(selected);
+                    selected.character.Abilities[2].Use(selected);
                 }
                 catch
                 {
@@ -164,9 +163,8 @@ public class BattleController : AnimatedGenericMenuController
 			{
                 try
                 {
-                    // Slot 3 uses Abilities[7] on page 1 and Abilities[8] on page 2, so the slot
-                    // mapping is not a fixed offset per page.
-                    selected.character.Abilities[7].Use(selected);
+                    // Slot 3 uses Abilities[3] on page 1 and Abilities[7] on page 2, as the labels do.
+                    selected.character.Abilities[3].Use(selected);
                 }
                 catch
                 {
@@ -177,7 +175,7 @@ public class BattleController : AnimatedGenericMenuController
 			{
                 try
                 {
-                    selected.character.Abilities[8].Use(selected);
+                    selected.character.Abilities[7].Use(selected);
                 }
                 catch
                 {

@@ -132,9 +132,6 @@ public class BattleHelper : MonoBehaviour
         {
             case TargetType.ENEMY:
                 GameManager.Instance().GetInputController().charSelectType = characterSelectionType.ENEMY;
-                // The first enemy is added now, and the selected enemy is added again after
-                // selection, so a single enemy target can leave two entries in the list.
-                c.targets.Add(GameManager.EnemyParty().GetPartyMembers[0]); // populate the target list
                 break;
             case TargetType.ALLY: 
                 GameManager.Instance().GetInputController().charSelectType = characterSelectionType.ALLY;

@@ -60,9 +60,8 @@ public class BattleStarter : MonoBehaviour
 		
 		
 		
-				// Buff expiry is only checked for the player party; enemy buffs and debuffs are
-				// not processed here.
-				foreach (Character c in GameManager.Party().GetPartyMembers) {
+				// Buff expiry is checked for both parties, as are debuffs in the loop below.
+				foreach (Character c in System.Linq.Enumerable.Concat (GameManager.Party().GetPartyMembers, GameManager.EnemyParty().GetPartyMembers)) {
 						if (c.isAlive) {
 								for (int i = 0; i < c.character.CurrentBuffs.Length; i++) {
 										if (c.character.CurrentBuffs [i] != null) {
@@ -76,7 +75,7 @@ public class BattleStarter : MonoBehaviour
 				}
 		
 				//Debuff loop
-				foreach (Character c in GameManager.Party().GetPartyMembers) {
+				foreach (Character c in System.Linq.Enumerable.Concat (GameManager.Party().GetPartyMembers, GameManager.EnemyParty().GetPartyMembers)) {
 						if (c.isAlive) {
 								for (int i = 0; i < c.character.CurrentDebuffs.Length; i++) {
 										if (c.character.CurrentDebuffs [i] != null) {
@@ -103,10 +102,7 @@ public class BattleStarter : MonoBehaviour
 				// spaced from when this one started.
 				lastBattleUpdateTime = time;
 		}
-		/// <summary>
-		/// Returns IEnumerable, not IEnumerator, so StartCoroutine cannot run it directly.
-		/// </summary>
-		public IEnumerable StartDying (Character c)
+		public IEnumerator StartDying (Character c)
 		{
 				float speed = c.characterObject.GetComponent<Character2DAnimationSet> ().battleAnimations.death.speed;
 				int frames = c.characterObject.GetComponent<Character2DAnimationSet> ().battleAnimations.death.frames.Length;

@@ -151,8 +151,7 @@ public class Character : MonoBehaviour
     }
     /// <summary>
     /// Defense is subtracted before the hit check. For example, 10 physical damage against 4
-    /// defense takes 6 health. A result below 1 is added to health instead, so a negative amount
-    /// after defense still takes health away and no hit pose is played.
+    /// defense takes 6 health. A hit below 1 after defense does nothing; healing is added to health.
     /// </summary>
     public virtual float TakeDamage(float amount, EnergyType energytype, DamageType damagetype)
     {
@@ -166,7 +165,7 @@ public class Character : MonoBehaviour
         }
         if (amount >= 1 && damagetype != DamageType.HEALING)
         { battleState = InBattleAnimation.HIT; CurrentHealth -= amount; }
-        else { CurrentHealth += amount; }
+        else if (damagetype == DamageType.HEALING) { CurrentHealth += amount; }
         return amount;
     }
     /// <summary>
@@ -209,13 +208,8 @@ public class Character : MonoBehaviour
         }
         return statIncreaseAmount;
     }
-    /// <summary>
-    /// Calls OnBuffAdded, which calls this method again for a PHASING buff, so passing a phasing
-    /// buff here recurses without end.
-    /// </summary>
     public virtual float AddPhasing(Buff buff)
     {
-        OnBuffAdded(buff);
         return 0.2f;
     }
     /// <summary>
@@ -361,9 +355,8 @@ public class Character : MonoBehaviour
                 Debug.Log(this.character.CharacterName + " is no longer tired"); 
                 break;            
             case DebuffType.WEAKENED:
-                // Writes the field directly, so the pose is not reset to IDLE the way the
-                // IsWeakened setter would.
-                this.isWeakened = false;
+                // Goes through the IsWeakened property so the pose returns to idle as well.
+                this.IsWeakened = false;
                 Debug.Log(this.character.CharacterName + " is no longer weakend"); 
                 break;   
         }

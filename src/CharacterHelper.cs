@@ -18,16 +18,16 @@ public static class CharacterHelper
         // Base abilities are fetched again on every call.
         baseAbilities = new BaseAbilities().GetBaseAbilities();
 
-        // Both counts read the character's own ability count. The loop condition is false from the
-        // start, so contains stays empty and the character's abilities are not changed.
+        // The character's own abilities come first, followed by the base abilities.
         int abilityAmount = c.character.Abilities.Length;
-        int baseAmount = c.character.Abilities.Length;
+        int baseAmount = baseAbilities.Length;
 
         UseableAbility[] contains = new UseableAbility[baseAmount + abilityAmount];
-        for (int i = 0; i > (abilityAmount+baseAmount); i++)
+        for (int i = 0; i < (abilityAmount+baseAmount); i++)
         {
-            contains[i] =  (i <= abilityAmount ? c.character.Abilities[i] : baseAbilities[i - abilityAmount]);
+            contains[i] =  (i < abilityAmount ? c.character.Abilities[i] : baseAbilities[i - abilityAmount]);
         }
+        c.character.Abilities = contains;
     }
 
     /// <summary>
@@ -61,6 +61,7 @@ public static class CharacterHelper
                     cs = GetNewCharacterPrefab(cs).GetComponent<Character>();
 
                     cs.character = pw;
+                    cs.characterObject = g;
                     // Health must be set after character is assigned, because the setter reads
                     // CharacterStats.
                     cs.CurrentHealth = cs.character.CharacterStats.MAXHEALTHPOINTS;
@@ -123,6 +124,7 @@ public static class CharacterHelper
                     cs = GetNewCharacterPrefab(cs).GetComponent<Character>();
 
                     cs.character = pw;
+                    cs.characterObject = g;
                     cs.CurrentHealth = cs.character.CharacterStats.MAXHEALTHPOINTS;
                     GameManager.EnemyParty().AddPartyMember(cs);
 

@@ -18,6 +18,8 @@ public class GameManager
 
     private GenericMenuController _currentController = null;
     private GameState currentGameState = GameState.None;
+    private GameState stateBeforePause = GameState.None;
+    private GenericMenuController controllerBeforePause = null;
   
     private static GameManager instance;
 
@@ -97,16 +99,23 @@ public class GameManager
     public void PauseUnpause()
     {
 
-        // Unpausing sets the state to None, not to the state that was active before the pause.
+        // Unpausing hides the pause menu and restores the state and the controller that were
+        // active before the pause.
         if (IsGamePaused) 
 		{ 
-            currentGameState = GameState.None;
+            GetInputController().pauseMenu.WindowActivation(false);
+            currentGameState = stateBeforePause;
+            _currentController = controllerBeforePause;
             // Reads IsGamePaused after the state change, so the scale is 1 here and 0 in the
             // branch that pauses.
             Time.timeScale = (IsGamePaused ? 0 : 1);
 		}
         else if(!IsGamePaused && GAMESTATE != GameState.MainMenu)
 		{ 
+			stateBeforePause = currentGameState;
+			controllerBeforePause = _currentController;
+			GameManager.OptionController = GetInputController().pauseMenu;
+			GetInputController().pauseMenu.WindowActivation(true);
 			currentGameState = GameState.Pause; 
 			Time.timeScale = (IsGamePaused ? 0 : 1);
 		}

@@ -47,8 +47,10 @@ public class PauseMenuController : AnimatedGenericMenuController {
     
     public void Help()
     {
+        LoadWindowFromPrefab(this.helpMenu, false);
     }
     public void Exit()
     {
+        Application.Quit();
     }
 }

@@ -208,9 +208,8 @@ namespace MeldaNorXML
                 SetCharacterId(prev);
             }
 
-            // Saves to a different path than the load path, so the next load does not see this
-            // write.
-            myXML.Save("Assets/Sprites - Demo/Resources/GameData/Characters.xml");
+            // Saves to the path LoadCharactersXML reads, so the next load sees this write.
+            myXML.Save(Application.dataPath + "/XMLDATA/Characters.xml");
         }
 
         /// <summary>

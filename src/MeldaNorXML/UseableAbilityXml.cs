@@ -110,8 +110,8 @@ namespace MeldaNorXML
                 }
             }
 
-            // Saves to a path other than the one LoadAbilitiesXML reads.
-            myXML.Save("Assets/Sprites - Demo/Resources/GameData/UseableAbilities.xml");
+            // Saves to the path LoadAbilitiesXML reads.
+            myXML.Save("Assets/XMLDATA/UseableAbilities.xml");
         }
 
         public int GetTotalAbilities()

@@ -150,9 +150,10 @@ namespace NortaNix.Battle
 		public void CalculateTickTimes(float startTime)
 		{
 			
-			// Number of ticks is duration divided by tick interval, rounded. For example, 6 s over
-			// 2 s gives 3 ticks.
-			int size = (int)System.Math.Round(AbilityData.GetDebuffDurationInSeconds(this.DebuffDuration) / AbilityData.GetDebuffTickTime(this.DebuffTick));
+			// One entry more than the ticks that fit in the duration, so TimesTicked still indexes
+			// the array after the last tick. For example, 20 s over 8 s gives 2 ticks and 3 entries.
+			int size = (int)(AbilityData.GetDebuffDurationInSeconds(this.DebuffDuration) / AbilityData.GetDebuffTickTime(this.DebuffTick)) + 1;
+			_timesTicked = 0;
 			
 			_tickTimes = new float[size];
 

@@ -16,7 +16,9 @@ namespace NortaNix.RPG
 		
 		public void AddDialog()
 		{	
-			
+			if(cutsceneevents == null)
+				cutsceneevents = new System.Collections.Generic.List<CutSceneEvent>();
+			cutsceneevents.Add(CutSceneEvent.DIALOG);
 		}
 		
 		public CutSceneEvent[] CutSceneEvents
