@@ -213,7 +213,8 @@ public class InputController : MonoBehaviour {
 			
 			// A positive Triggers axis also counts as NextCharacter. GetAxisInput returns 0 in the
 			// classes shown here, so only the button triggers this.
-			if(Input.GetKeyUp(controllerBindings.GetCurrentBinding("NextCharacter", 0)) || controllerBindings.GetAxisInput("Triggers") > 0){
+			// On the combat screen CombatInput steps the characters, so this only acts elsewhere.
+			if(GameManager.Instance ().GAMESTATE != GameManager.GameState.CombatScreen && (Input.GetKeyUp(controllerBindings.GetCurrentBinding("NextCharacter", 0)) || controllerBindings.GetAxisInput("Triggers") > 0)){
 				
 				// Points the option controller at the ally or enemy selection menu before
 				// stepping, so the step moves through characters.
@@ -242,7 +243,7 @@ public class InputController : MonoBehaviour {
 			
 			
 			// Mirror of the NextCharacter branch, stepping backwards.
-			if(Input.GetKeyUp(controllerBindings.GetCurrentBinding("LastCharacter", 0)) || controllerBindings.GetAxisInput("Triggers") < 0){
+			if(GameManager.Instance ().GAMESTATE != GameManager.GameState.CombatScreen && (Input.GetKeyUp(controllerBindings.GetCurrentBinding("LastCharacter", 0)) || controllerBindings.GetAxisInput("Triggers") < 0)){
 			
 				switch(charSelectType){
 					case characterSelectionType.ALLY:

@@ -38,6 +38,7 @@ public class StatusWindowController : GenericMenuController {
             element.SetActive(isActive);
             _windowElements.Add(element);
         }
+        ToggleStatusWindow(isActive);
     }
     
     #region Character Slot Selection
