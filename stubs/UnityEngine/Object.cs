@@ -62,7 +62,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map)
         {
-            GameObject copy = new GameObject(source.name, false);
+            GameObject copy = new GameObject(source.name, parent != null && source.activeSelf);
             copy.tag = source.tag;
             map[source] = copy;
             map[source.transform] = copy.transform;

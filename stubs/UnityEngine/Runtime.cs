@@ -275,27 +275,28 @@ namespace UnityEngine
             Input.released.UnionWith(released);
             Time.time += deltaTime * Time.timeScale;
 
-            Each(c => { if (!c.started) { c.started = true; c.Message("Start"); } });
-            Each(c => c.Message("Update"));
+            Each(false, c => { c.started = true; c.Message("Start"); });
+            Each(true, c => c.Message("Update"));
             if (Time.timeScale > 0)
             {
-                Each(c => c.Message("FixedUpdate"));
+                Each(true, c => c.Message("FixedUpdate"));
             }
             Resume(false);
             GUILayout.drawn.Clear();
-            Each(c => c.Message("OnGUI"));
+            Each(true, c => c.Message("OnGUI"));
             Resume(true);
             Input.released.Clear();
         }
 
-        static void Each(Action<MonoBehaviour> call)
+        /// <summary>Calls every enabled script of an active object that has started, or that has not.</summary>
+        static void Each(bool started, Action<MonoBehaviour> call)
         {
             foreach (GameObject g in GameObject.scene.ToArray())
             {
                 foreach (Component c in g.Components)
                 {
                     MonoBehaviour script = c as MonoBehaviour;
-                    if (script && script.enabled && script.awoken && g.activeInHierarchy)
+                    if (script && script.enabled && script.awoken && script.started == started && g.activeInHierarchy)
                     {
                         call(script);
                     }
