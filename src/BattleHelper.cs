@@ -25,13 +25,8 @@ public class BattleHelper : MonoBehaviour
         // rotation below still runs every frame.
         try
         {
-            // An empty name means nothing has been tracked yet, so the marker is placed on the
-            // first frame a selection exists.
-            if (lastAlliedCharacter == string.Empty)
-            {
-                lastAlliedCharacter = GameManager.Party().SelectedCharacter.character.CharacterName;
-                UpdateObject(lastAlliedCharacter, true);
-            }
+            // An empty name means nothing has been tracked yet, so the first selection places and
+            // tints the marker as every later change does.
             if (lastAlliedCharacter != GameManager.Party().SelectedCharacter.character.CharacterName)
             {
                 lastAlliedCharacter = GameManager.Party().SelectedCharacter.character.CharacterName;
