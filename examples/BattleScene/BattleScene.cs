@@ -203,6 +203,7 @@ public static class BattleScene
             BattleAnimation[] clips = { set.idle, set.attack, set.defend, set.trans, set.skill, set.item, set.hit, set.death, set.weak };
             for (int c = 0; c < clips.Length; c++)
             {
+                clips[c].battleAnimation = (NortaNix.InBattleAnimation)c;
                 clips[c].frames = new int[] { c % 8, (c + 1) % 8 };
                 clips[c].speed = 4f;
             }
