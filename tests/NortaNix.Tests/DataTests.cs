@@ -1,0 +1,148 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using MeldaNorXML;
+using NortaNix;
+using NortaNix.Battle;
+using NortaNix.RPG;
+using Xunit;
+
+public class DataTests
+{
+    [Fact]
+    public void AddedCharactersAbilitiesFurnitureAndAnimationSetsReadBackInFreshReaders()
+    {
+        TestScene.Reset();
+        TestScene.CopyAssets();
+
+        PixelWalker man = new PixelWalker { CharacterName = "Old Man" };
+        man.CharacterStats.SetStat("Might", 5);
+        man.LevelProgress.Currentlevel = 4;
+        man.LevelProgress.SetCurrentXP = 50;
+        man.LevelProgress.SetXpUntilLevelUp = 400;
+        man.FurnitureID = new[] { 3, 1, 2, 4, 5, 6, 7, 8 };
+        new CharactersXML().AddCharacter(man);
+
+        UseableAbility jab = new UseableAbility { abilityName = "Quick Jab" };
+        jab.DamageType = DamageType.NORMAL;
+        jab.TargetType = TargetType.ENEMYPARTY;
+        Debuff blind = new Debuff(jab);
+        jab.AddDebuff(blind);
+        blind.DebuffType = DebuffType.BLIND;
+        new UseableAbilityXml().AddAbility(jab);
+
+        Furniture table = new Furniture { _setPeiceName = "Tea Table", AbilityID = 4 };
+        table.SetStatsToIncrease(new[] { "Might" }, new[] { 2f });
+        table.SetStatsToDecrease(new string[0], new float[0]);
+        new FurnitureXML().AddFurniture(table);
+
+        new AnimationsXML().AddSpriteSheet(new CharacterAnimationSet { AnimationSetName = "Old Man Battle", AnimationSetType = AnimationSet.BATTLE });
+
+        CharactersXML characters = new CharactersXML();
+        Assert.Equal(7, characters.GetTotalCharacters());
+        Assert.Equal(7, characters.GetCharacterIdByName("Old Man"));
+        PixelWalker loaded = characters.GetPixelWalkerByID(7);
+        Assert.Equal("Old Man", loaded.CharacterName);
+        Assert.Equal(15, loaded.CharacterStats.PHYSICALDAMAGE);
+        Assert.Equal(new float[] { 4, 50, 400 }, new[] { loaded.LevelProgress.Currentlevel, loaded.LevelProgress.GetCurrentXP, loaded.LevelProgress.GetXpUntilLevelUp });
+        Assert.Equal(new[] { 3, 1, 2, 4, 5, 6, 7, 8 }, loaded.FurnitureID);
+
+        UseableAbilityXml abilities = new UseableAbilityXml();
+        Assert.Equal(17, abilities.GetTotalAbilities());
+        UseableAbility jabLoaded = abilities.GetUseableAbilityByID(17);
+        Assert.Equal("Quick Jab", jabLoaded.abilityName);
+        Assert.Equal(TargetType.ENEMYPARTY, jabLoaded.TargetType);
+        Assert.Equal(DebuffType.BLIND, jabLoaded.Debuffs[0].DebuffType);
+        Assert.Equal(40, jabLoaded.EnergyCost);
+
+        Furniture tableLoaded = new FurnitureXML().GetFurnitureByID(17);
+        Assert.Equal("Tea Table", tableLoaded._setPeiceName);
+        Assert.Equal(new[] { "Might" }, tableLoaded.GetIncreasedStat);
+        Assert.Equal(new[] { 2f }, tableLoaded.GetIncreaseAmount);
+        Assert.Equal(4, tableLoaded.AbilityID);
+
+        AnimationsXML sets = new AnimationsXML();
+        Assert.Equal(3, sets.GetTotalAnimationSets());
+        Assert.Equal("Old Man Battle", sets.GetCharacterAnimationSetByID(3).AnimationSetName);
+
+        string[] names = CharacterData.GetCharacterNames();
+        Assert.Equal(new[] { "None", "Alex", "Dan", "Kathie", "Brian", "Grue", "Shade" }, names.Take(7));
+        Assert.Equal(8, names.Length);
+        Assert.DoesNotContain("Characters", names);
+        string[] furniture = FurnitureData.GetFurnitureNames();
+        Assert.Equal(18, furniture.Length);
+        Assert.Equal("None", furniture[0]);
+        Assert.DoesNotContain("Furniture", furniture);
+        string[] abilityNames = abilities.GetAbilityNames;
+        Assert.Equal(18, abilityNames.Length);
+        Assert.Equal("Mend", abilityNames[3]);
+        Assert.DoesNotContain("UseableAbilitys", abilityNames);
+
+        new NewXML().New("Test");
+        Assert.True(XNode.DeepEquals(XDocument.Load("Assets/Resources/XMLTemplates/Scenario.xml").Root, XDocument.Load("Assets/Resources/XMLDocs/Test.xml").Root));
+    }
+
+    [Fact]
+    public void CharacterFurnitureAndAbilitiesLoadOnFirstReadAndMatchSceneStarter()
+    {
+        TestScene.StartBattle();
+        CharactersXML characters = new CharactersXML();
+
+        PixelWalker alex = characters.GetPixelWalkerByID(1);
+        Assert.Equal("Iron Anvil", alex.Furniture[0]._setPeiceName);
+        Assert.Equal("Power Strike", alex.Abilities[0].abilityName);
+        foreach (Character member in GameManager.Party().GetPartyMembers)
+        {
+            PixelWalker walker = characters.GetPixelWalkerByID(characters.GetCharacterIdByName(member.character.CharacterName));
+            Assert.Equal(member.character.Abilities.Take(8).Select(a => a.abilityName), walker.Abilities.Select(a => a.abilityName));
+        }
+    }
+
+    [Fact]
+    public void StoresNumberFromOneOnAnEmptyRootAndKeepExistingNames()
+    {
+        TestScene.Reset();
+        TestScene.CopyAssets();
+        File.WriteAllText("Assets/XMLDATA/Characters.xml", "<Characters />");
+        File.WriteAllText("Assets/XMLDATA/UseableAbilities.xml", "<UseableAbilitys />");
+        File.WriteAllText("Assets/Sprites - Demo/Resources/GameData/Furniture.xml", "<Furniture />");
+        File.WriteAllText("Assets/Sprites - Demo/Resources/GameData/AnimationSets.xml", "<SpriteSheets />");
+
+        foreach (string name in new[] { "A", "B", "A" })
+        {
+            new CharactersXML().AddCharacter(new PixelWalker { CharacterName = name });
+            new UseableAbilityXml().AddAbility(new UseableAbility { abilityName = name });
+            Furniture f = new Furniture { _setPeiceName = name };
+            f.SetStatsToIncrease(new string[0], new float[0]);
+            f.SetStatsToDecrease(new string[0], new float[0]);
+            new FurnitureXML().AddFurniture(f);
+            new AnimationsXML().AddSpriteSheet(new CharacterAnimationSet { AnimationSetName = name });
+        }
+
+        CharactersXML characters = new CharactersXML();
+        Assert.Equal(2, characters.GetTotalCharacters());
+        Assert.Equal(new[] { 1, 2 }, new[] { characters.GetCharacterIdByName("A"), characters.GetCharacterIdByName("B") });
+        UseableAbilityXml abilities = new UseableAbilityXml();
+        Assert.Equal(2, abilities.GetTotalAbilities());
+        Assert.Equal(new[] { 1, 2 }, new[] { abilities.GetAbilityIDByname("A"), abilities.GetAbilityIDByname("B") });
+        Assert.Equal(new[] { "A", "B" }, new FurnitureXML().GetFurnitureNames);
+        Assert.Equal(new[] { "A", "B" }, new AnimationsXML().GetAnimationSetNames);
+    }
+
+    [Fact]
+    public void LookupsOutOfRangeGiveBlanks()
+    {
+        TestScene.Reset();
+        CharactersXML characters = new CharactersXML();
+        Assert.Equal("New Character", characters.GetPixelWalkerByID(0).CharacterName);
+        Assert.Equal("New Character", characters.GetPixelWalkerByID(7).CharacterName);
+        Assert.Equal(-1, characters.GetCharacterIdByName("Nobody"));
+
+        UseableAbility blank = new UseableAbilityXml().GetUseableAbilityByID(999);
+        Assert.Null(blank.abilityName);
+        Assert.Equal(0, blank.EnergyCost);
+        Assert.Null(new FurnitureXML().GetFurnitureByID(0));
+        Assert.Null(new FurnitureXML().GetFurnitureByID(17));
+        Assert.Null(new AnimationsXML().GetCharacterAnimationSetByID(3));
+    }
+}
