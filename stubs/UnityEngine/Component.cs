@@ -136,7 +136,6 @@ namespace UnityEngine
         Transform _parent;
 
         public Vector3 localPosition;
-        public Quaternion rotation = Quaternion.identity;
 
         public Transform parent
         {
@@ -179,12 +178,10 @@ namespace UnityEngine
             return children.ToArray().GetEnumerator();
         }
 
-        /// <summary>Turns the position about the point and axis by angle degrees, and the rotation with it.</summary>
+        /// <summary>Turns the position about the point and axis by angle degrees.</summary>
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            position = point + turn * (position - point);
-            rotation = turn * rotation;
+            position = point + Quaternion.AngleAxis(angle, axis) * (position - point);
         }
     }
 }

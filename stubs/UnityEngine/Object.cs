@@ -55,7 +55,6 @@ namespace UnityEngine
                 }
             }
             copy.transform.position = position;
-            copy.transform.rotation = rotation;
             copy.SetActive(source.activeSelf);
             return original is Component ? (Object)map[original] : copy;
         }

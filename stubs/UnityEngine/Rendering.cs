@@ -54,12 +54,6 @@ namespace UnityEngine
             scales[propertyName] = scale;
         }
 
-        public Vector2 GetTextureScale(string propertyName)
-        {
-            Vector2 v;
-            return scales.TryGetValue(propertyName, out v) ? v : new Vector2(1, 1);
-        }
-
         public void SetTextureOffset(string propertyName, Vector2 offset)
         {
             offsets[propertyName] = offset;
@@ -80,7 +74,7 @@ namespace UnityEngine
         public Color GetColor(string propertyName)
         {
             Color c;
-            return colors.TryGetValue(propertyName, out c) ? c : Color.white;
+            return colors.TryGetValue(propertyName, out c) ? c : new Color(1, 1, 1, 1);
         }
     }
 
@@ -138,7 +132,6 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
         public static Color cyan { get { return new Color(0, 1, 1, 1); } }
@@ -152,11 +145,6 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c)
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 
