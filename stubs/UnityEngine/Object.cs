@@ -19,21 +19,12 @@ namespace UnityEngine
             return !ReferenceEquals(o, null) && !o.destroyed;
         }
 
+        /// <summary>Removes a GameObject with its children and components from the scene.</summary>
         public static void Destroy(Object obj)
         {
             if (obj is GameObject)
             {
                 ((GameObject)obj).DestroyTree();
-            }
-            else if (obj is Component)
-            {
-                Component c = (Component)obj;
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
-            else if (!ReferenceEquals(obj, null))
-            {
-                obj.destroyed = true;
             }
         }
 
@@ -43,7 +34,7 @@ namespace UnityEngine
         /// </summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
+            GameObject source = (GameObject)original;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyTree(source, null, map);
             copy.name = source.name + "(Clone)";
@@ -56,7 +47,7 @@ namespace UnityEngine
             }
             copy.transform.position = position;
             copy.SetActive(source.activeSelf);
-            return original is Component ? (Object)map[original] : copy;
+            return copy;
         }
 
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map)
