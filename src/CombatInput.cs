@@ -31,16 +31,16 @@ public class CombatInput : GenericMenuController {
 				// the other.
 				if (GameManager.Instance ().GetInputController ().controlstyle == BaseKeyBindings.controlStyle.gamePad) {
 						// Binding names are numbered 1..4 while the menu states are 0..3.
-						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability1"))) {
+						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability1")) && !battleHelper.GetComponent<BattleHelper> ().selectingTarget) {
 								battleController.SetMenuState ("Ability0");
 						}
-						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability2"))) {
+						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability2")) && !battleHelper.GetComponent<BattleHelper> ().selectingTarget) {
 								battleController.SetMenuState ("Ability1");
 						}
-						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability3"))) {
+						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability3")) && !battleHelper.GetComponent<BattleHelper> ().selectingTarget) {
 								battleController.SetMenuState ("Ability2");
 						}
-						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability4"))) {
+						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("Ability4")) && !battleHelper.GetComponent<BattleHelper> ().selectingTarget) {
 								battleController.SetMenuState ("Ability3");
 						}
 						if (Input.GetKeyUp (GameManager.Instance ().GetInputController ().controllerBindings.GetCurrentBinding ("NextAbility"))) {

@@ -92,7 +92,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void PadButtonsNineAndEightStepTheSelectedAllyOnce()
+    public void PadButtonsStepTheSelectedAllyOnceAndConfirmATargetOnce()
     {
         StartQuietBattle(gamepad: true);
         TestScene.Frame(KeyCode.JoystickButton9);
@@ -101,6 +101,14 @@ public class BattleTests
         Assert.Same(Ally(1), GameManager.Party().SelectedCharacter);
         TestScene.Frame(KeyCode.JoystickButton8);
         Assert.Same(Ally(0), GameManager.Party().SelectedCharacter);
+
+        TestScene.Wait(3);
+        TestScene.Frame(KeyCode.JoystickButton5);
+        TestScene.Frame(KeyCode.JoystickButton3);
+        TestScene.Frame(KeyCode.JoystickButton9);
+        TestScene.Frame(KeyCode.JoystickButton0);
+        TestScene.Wait(1);
+        Assert.Equal(150 - 14, Enemy(0).CurrentHealth);
     }
 
     [Fact]
