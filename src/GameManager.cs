@@ -99,10 +99,12 @@ public class GameManager
     public void PauseUnpause()
     {
 
-        // Unpausing hides the pause menu and restores the state and the controller that were
-        // active before the pause.
+        // Unpausing closes the windows opened from the pause menu, hides the pause menu and
+        // restores the state and the controller that were active before the pause.
         if (IsGamePaused) 
 		{ 
+            for (GenericMenuController window = _currentController; window != null && window != GetInputController().pauseMenu; window = window.Parent)
+                Object.Destroy(window.gameObject);
             GetInputController().pauseMenu.WindowActivation(false);
             currentGameState = stateBeforePause;
             _currentController = controllerBeforePause;

@@ -275,6 +275,13 @@ public class BattleTests
         Assert.Equal(GameManager.GameState.CombatScreen, GameManager.Instance().GAMESTATE);
         Assert.Same(before, GameManager.OptionController);
         Assert.All(pauseMenu.transform.Cast<Transform>(), t => Assert.False(t.gameObject.activeSelf));
+        TestScene.Frame(KeyCode.Escape);
+        TestScene.Frame(KeyCode.E);
+        TestScene.Frame(KeyCode.F);
+        Assert.True(GameObject.Find("OptionsWindow(Clone)"));
+        TestScene.Frame(KeyCode.Escape);
+        Assert.False(GameObject.Find("OptionsWindow(Clone)"));
+        Assert.Same(before, GameManager.OptionController);
         TestScene.Frame(KeyCode.E);
         TestScene.Frame(KeyCode.Alpha1);
         TestScene.Frame(KeyCode.F3);
