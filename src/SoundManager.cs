@@ -17,9 +17,8 @@ public class SoundManager : MonoBehaviour {
     void Awake()
     {
         audioSource = gameObject.GetComponent<AudioSource>();
-        // AudioSource volume runs from 0 to 1, so the default of 100 starts at full volume until
-        // AdjustVolume is called.
-        audioSource.volume = musicLevel;
+        // AudioSource volume runs from 0 to 1, so the level is scaled as in OnVolumeAdjusted.
+        audioSource.volume = musicLevel / 100;
     }
 
     public void PlayTitleTheme()

@@ -171,6 +171,10 @@ public class MenuTests
         Assert.False(audio.loop);
         Assert.True(audio.isPlaying);
 
+        sound.musicLevel = 40;
+        GameObject quieter = (GameObject)UnityEngine.Object.Instantiate(sound.gameObject, sound.transform.position, Quaternion.identity);
+        Assert.Equal(0.4f, quieter.GetComponent<AudioSource>().volume);
+
         sound.AdjustVolume(4);
         Assert.Equal(50f, sound.musicLevel);
         Assert.Equal(0.5f, audio.volume);
