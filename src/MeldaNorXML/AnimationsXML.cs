@@ -144,7 +144,7 @@ namespace MeldaNorXML
         }
         
         /// <summary>
-        /// Returns null for ids outside 1 to the total, and fills in only the name.
+        /// Returns null for ids outside 1 to the total, else the set's name, type and frame lists.
         /// </summary>
         public CharacterAnimationSet GetCharacterAnimationSetByID(int id)
         {
@@ -156,6 +156,13 @@ namespace MeldaNorXML
             XmlNode localNode = GetAnimationSetNodeById(id);
             // Reverses the space replacement made in AddSpriteSheet.
             characterSheet.AnimationSetName = localNode.Name.Contains(SPACEPARSED) ? localNode.Name.Replace(SPACEPARSED, " ") : localNode.Name;
+            characterSheet.AnimationSetType = (AnimationSet)System.Enum.Parse(typeof(AnimationSet), localNode["AnimationSetType"].Attributes["AnimationSetType"].Value);
+            // Each stored list goes back to the index of its InBattleAnimation name, as AddSpriteSheet wrote it.
+            string[] names = System.Enum.GetNames(typeof(InBattleAnimation));
+            foreach (XmlAttribute frames in localNode["AnimationLocations"].Attributes)
+            {
+                characterSheet.AnimationFrameLocations[System.Array.IndexOf(names, frames.Name)] = frames.Value.Split(',').Select(int.Parse).ToArray();
+            }
             return characterSheet;
         }
     }

@@ -36,7 +36,10 @@ public class DataTests
         table.SetStatsToDecrease(new string[0], new float[0]);
         new FurnitureXML().AddFurniture(table);
 
-        new AnimationsXML().AddSpriteSheet(new CharacterAnimationSet { AnimationSetName = "Old Man Battle", AnimationSetType = AnimationSet.BATTLE });
+        CharacterAnimationSet manSet = new CharacterAnimationSet { AnimationSetName = "Old Man Battle", AnimationSetType = AnimationSet.SPECIAL };
+        manSet.AnimationFrameLocations[0] = new[] { 5, 6 };
+        manSet.AnimationFrameLocations[1] = new[] { 7, 8, 9 };
+        new AnimationsXML().AddSpriteSheet(manSet);
 
         CharactersXML characters = new CharactersXML();
         Assert.Equal(7, characters.GetTotalCharacters());
@@ -63,7 +66,13 @@ public class DataTests
 
         AnimationsXML sets = new AnimationsXML();
         Assert.Equal(3, sets.GetTotalAnimationSets());
-        Assert.Equal("Old Man Battle", sets.GetCharacterAnimationSetByID(3).AnimationSetName);
+        CharacterAnimationSet manSetLoaded = sets.GetCharacterAnimationSetByID(3);
+        Assert.Equal("Old Man Battle", manSetLoaded.AnimationSetName);
+        Assert.Equal(AnimationSet.SPECIAL, manSetLoaded.AnimationSetType);
+        Assert.Equal(new[] { 5, 6 }, manSetLoaded.GetAnmiationFramesBySet(InBattleAnimation.IDLE));
+        Assert.Equal(new[] { 7, 8, 9 }, manSetLoaded.GetAnmiationFramesBySet(InBattleAnimation.ATTACK));
+        Assert.Equal(new int[10], manSetLoaded.GetAnmiationFramesBySet(InBattleAnimation.WEAK));
+        Assert.Equal(new[] { 32, 33, 34, 35 }, sets.GetCharacterAnimationSetByID(1).GetAnmiationFramesBySet(InBattleAnimation.WEAK));
 
         string[] names = CharacterData.GetCharacterNames();
         Assert.Equal(new[] { "None", "Alex", "Dan", "Kathie", "Brian", "Grue", "Shade" }, names.Take(7));
