@@ -14,7 +14,8 @@ public class GenericMenuController : MonoBehaviour {
 
 	/// <summary>
 	/// Builds the option list once: one option per public, parameterless, void method declared by
-	/// this controller's own class, in the order they are written. Start, Update and Awake are left out.
+	/// this controller's own class, in the order they are written. Start, Update and Awake are left out,
+	/// and so are this base class's own methods: a plain GenericMenuController has no options.
 	/// </summary>
 	public void InitilizeOptions()
 	{
@@ -26,7 +27,7 @@ public class GenericMenuController : MonoBehaviour {
 		methods.Sort((a, b) => a.MetadataToken.CompareTo(b.MetadataToken));
 		foreach(MethodInfo method in methods)
 		{
-			if(method.ReturnType == typeof(void) && method.GetParameters().Length == 0 && !method.IsSpecialName &&
+			if(method.ReturnType == typeof(void) && method.GetParameters().Length == 0 && !method.IsSpecialName && method.DeclaringType != typeof(GenericMenuController) &&
 				method.Name != "Start" && method.Name != "Update" && method.Name != "Awake")
 			{
 				Option option = new Option();

@@ -61,6 +61,13 @@ public class MenuTests
         Assert.Same(pause, GameManager.OptionController);
         Assert.True(Shown(pause.gameObject));
         Assert.True(Hidden(options));
+
+        Press(KeyCode.E, KeyCode.E, KeyCode.F);
+        GenericMenuController help = Find("HelpWindow(Clone)").GetComponent<GenericMenuController>();
+        Assert.Same(help, GameManager.OptionController);
+        help.gameObject.AddComponent<StartGenericMenu>();
+        TestScene.Frame();
+        Assert.Empty(Messages(help));
     }
 
     [Fact]
