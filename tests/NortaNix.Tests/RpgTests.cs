@@ -173,15 +173,15 @@ public class RpgTests
         bar.SetValue(40);
         Color32[] p = bar.GetStatusBar.GetPixels32();
         Assert.Same(bar.GetStatusBar, shown.renderer.material.mainTexture);
-        Assert.Equal(new[] { Red, Red, Black, Black }, new[] { p[0], p[4], p[5], p[9] });
-        Assert.Equal(new[] { Blue, Blue, Black }, new[] { p[10], p[14], p[15] });
+        Assert.Equal(new[] { Red, Red, Black, Black }, new[] { p[0], p[3], p[4], p[9] });
+        Assert.Equal(new[] { Blue, Blue, Black }, new[] { p[10], p[13], p[14] });
 
         bar.SetValue(150);
         Assert.Equal(100, bar.GetStatusValue);
         Assert.Equal(Red, bar.GetStatusBar.GetPixels32()[9]);
         bar.SetValue(-5);
         Assert.Equal(new[] { 0, 0 }, new[] { bar.GetStatusValue, bar.GetStatusPercent });
-        Assert.Equal(Black, bar.GetStatusBar.GetPixels32()[1]);
+        Assert.Equal(Black, bar.GetStatusBar.GetPixels32()[0]);
     }
 
     [Fact]
@@ -203,7 +203,7 @@ public class RpgTests
         Color32[] p = bar.GetStatusBar.GetPixels32();
         Assert.Same(bar.GetStatusBar, shown.GetComponent<GUITexture>().texture);
         Assert.Equal(30, bar.GetStatusPercent[5]);
-        Assert.Equal(new[] { Red, Blue, Blue, Black }, new[] { p[0], p[2], p[3], p[4] });
+        Assert.Equal(new[] { Red, Blue, Black }, new[] { p[0], p[2], p[3] });
         bar.SetValue(5, 11);
         Assert.Equal(new[] { 10, 100 }, new[] { bar.GetStatusValue[5], bar.GetStatusPercent[5] });
         Assert.Equal(Blue, bar.GetStatusBar.GetPixels32()[9]);

@@ -83,8 +83,8 @@ namespace NortaNix.Interface3D
         }
 
         /// <summary>
-        /// Columns past the filled width are restored to background. For a 200-pixel bar at 40
-        /// percent, columns 81 through 199 revert; column 80 itself stays filled.
+        /// Columns from the filled width on are restored to background. For a 200-pixel bar at 40
+        /// percent, columns 80 through 199 revert.
         /// </summary>
         private void UpdateHealthBar()
         {
@@ -96,7 +96,7 @@ namespace NortaNix.Interface3D
                 {
                     int arrLoc = height * fullbar_t.width + width;
 
-                    if (width > ConvertPixelToPercent(_currentPercent))
+                    if (width >= ConvertPixelToPercent(_currentPercent))
                     {
                         pixels[arrLoc] = _background[arrLoc];
                     }
@@ -299,7 +299,7 @@ namespace NortaNix.Interface3D
 
                     // The crop always follows the percentage stored for index 5, whatever bar was
                     // set, so at least six textures are needed or this throws.
-                    if (width > ConvertPixelToPercent(GetStatusPercent[5]))
+                    if (width >= ConvertPixelToPercent(GetStatusPercent[5]))
                     {
                         pixels[arrLoc] = _background[arrLoc];
                     }
