@@ -103,9 +103,10 @@ public class GameManager
         // restores the state and the controller that were active before the pause.
         if (IsGamePaused) 
 		{ 
-            for (GenericMenuController window = _currentController; window != null && window != GetInputController().pauseMenu; window = window.Parent)
+            GenericMenuController pauseMenu = GetInputController().pauseMenu;
+            for (GenericMenuController window = _currentController; window != null && window != pauseMenu; window = window.Parent)
                 Object.Destroy(window.gameObject);
-            GetInputController().pauseMenu.WindowActivation(false);
+            pauseMenu.WindowActivation(false);
             currentGameState = stateBeforePause;
             _currentController = controllerBeforePause;
             // Reads IsGamePaused after the state change, so the scale is 1 here and 0 in the
