@@ -46,7 +46,7 @@ public static class CharacterHelper
             {
                 try
                 {
-
+                    cs = null;
                     int id = xml.GetCharacterIdByName(g.name);
 
                     PixelWalker pw = xml.GetPixelWalkerByID(id);
@@ -73,20 +73,27 @@ public static class CharacterHelper
                     g.GetComponent<Character2DAnimationSet>().enemyIndex = -1;
 
                     Debug.Log("Should Probably Add the characters to party better");
-                    // The temporary holder GameObject is destroyed after the Character is added,
-                    // so the party keeps a Character whose GameObject has been destroyed.
+                    // The holder GameObject stays with the Character the party keeps; only a holder
+                    // that did not make it into the party is destroyed.
                     if (GameManager.Party().PartyMemberExists(cs))
                     {
-                        Object.Destroy(cs.gameObject);
                         count++;
+                    }
+                    else
+                    {
+                        Object.Destroy(cs.gameObject);
                     }
                 }
                 catch
                 {
                     Debug.Log(g.name + "Isn't a character");
-                    // If the failure happens before any holder exists, cs is null here and this
-                    // throws into the outer catch, which ends the whole loop.
-                    Object.Destroy(cs.gameObject);
+                    // A failure before this object's holder exists leaves cs null; a holder that was
+                    // already added leaves the party with it, so the next index stays right.
+                    if (cs != null)
+                    {
+                        GameManager.Party().RemovePartyMember(cs);
+                        Object.Destroy(cs.gameObject);
+                    }
                 }
             }
         }
@@ -111,7 +118,7 @@ public static class CharacterHelper
             {
                 try
                 {
-
+                    cs = null;
                     int id = xml.GetCharacterIdByName(g.name);
 
                     PixelWalker pw = xml.GetPixelWalkerByID(id);
@@ -134,14 +141,21 @@ public static class CharacterHelper
                     Debug.Log("Should Probably Add the characters to party better");
                     if (GameManager.EnemyParty().PartyMemberExists(cs))
                     {
-                        Object.Destroy(cs.gameObject);
                         count++;
+                    }
+                    else
+                    {
+                        Object.Destroy(cs.gameObject);
                     }
                 }
                 catch
                 {
                     Debug.Log(g.name + "Isn't a character");
-                    Object.Destroy(cs.gameObject);
+                    if (cs != null)
+                    {
+                        GameManager.EnemyParty().RemovePartyMember(cs);
+                        Object.Destroy(cs.gameObject);
+                    }
                 }
             }
         }
