@@ -40,6 +40,10 @@ public class RpgTests
         a.AddEffect(e);
         AbilityData.SetEffectTypeByName(e, "Effect", "REMOVEPARTYAILMENTS");
         Assert.Equal(205, a.EnergyCost);
+        a.AddDebuff(new Debuff(a) { DebuffType = DebuffType.SICK });
+        a.AddBuff(new Buff(a) { BuffType = BuffType.PHASING });
+        a.AddEffect(new AbilityEffect(a) { Effect = Effect.REMOVEBUFF });
+        Assert.Equal(205 + 10 + 15 + 10, a.EnergyCost);
 
         Assert.Equal(types, AbilityData.GetAbilityTypes.Select(n => AbilityData.GetTypeByName(a, n)));
         Assert.Equal("", AbilityData.GetTypeByName(a, "Nope"));

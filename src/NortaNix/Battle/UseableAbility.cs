@@ -536,7 +536,7 @@ namespace NortaNix.Battle
 		}
 		
 		/// <summary>
-		/// Grows the array by one and appends; unlike removal, this does not reprice the ability.
+		/// Grows the array by one and appends, then reprices the ability as removal does.
 		/// </summary>
 		public void AddDebuff(Debuff debuff)
 		{
@@ -569,6 +569,7 @@ namespace NortaNix.Battle
 			}
 			
 			_debuffs = debuffarray;
+			EnergyCost = CalculateEnergyCost();
 		}
 		
 		public void AddBuff(Buff buff)
@@ -604,6 +605,7 @@ namespace NortaNix.Battle
 			}
 			
 			_buffs = bufferarray;
+			EnergyCost = CalculateEnergyCost();
 		}
 		
 		public void AddEffect(AbilityEffect effect)
@@ -637,6 +639,7 @@ namespace NortaNix.Battle
 			}
 			
 			_effects = effectarray;
+			EnergyCost = CalculateEnergyCost();
 		}
 		
 		public void RemoveDebuff(int index)
