@@ -89,6 +89,9 @@ public class BattleTests
         TestScene.Frame();
         Assert.Same(Ally(3), GameManager.Party().SelectedCharacter);
         Assert.Equal(new Color32(255, 235, 4, 73), Tint());
+        Assert.Equal(3, GameManager.Party().GetSelectedCharacterIndex);
+        GameManager.Party().RemovePartyMember(Ally(3));
+        Assert.Equal(-1, GameManager.Party().GetSelectedCharacterIndex);
     }
 
     [Fact]

@@ -56,7 +56,7 @@ namespace NortaNix.RPG
 				{
 					index = 0;
 					
-					// Returns the member count, not -1, when no member matches the selected name.
+					// Returns -1 when no member matches the selected name.
 					foreach(Character c in GetPartyMembers )
 					{
 						if(c.character.CharacterName == _selectedCharacter.character.CharacterName)
@@ -67,6 +67,7 @@ namespace NortaNix.RPG
 						index++;
 
 					}
+					index = -1;
 					
 				}
 				catch
