@@ -71,6 +71,11 @@ public class Character2DAnimationSet : MonoBehaviour
 			}
 			break;
 		case AnimationSet.OVERWORLD :
+			if (characterIndex >= 0) {
+				overworldState = GameManager.Party ().GetPartyMembers [characterIndex].overworldState;
+			} else if (enemyIndex >= 0) {
+				overworldState = GameManager.EnemyParty ().GetPartyMembers [enemyIndex].overworldState;
+			}
 			break;
 		}
 	}
@@ -99,8 +104,8 @@ public class Character2DAnimationSet : MonoBehaviour
 						if (battleAnim.battleAnimation == this.inbattleState) {
 							//Logic to play once or hold on last frame
 							if (frame >= battleAnim.frames.Length) {
-								frame = 0;
-								// Hold clips never reset the state, so they keep looping. Other
+								frame = battleAnim.type == AnimPlayType.Hold ? battleAnim.frames.Length - 1 : 0;
+								// Hold clips stay on their last frame and never reset the state. Other
 								// clips hand control back to the default pose after their second
 								// pass begins.
 								if (battleAnim.startedPlaying && battleAnim.type != AnimPlayType.Hold) {
@@ -143,7 +148,7 @@ public class Character2DAnimationSet : MonoBehaviour
 						foreach (OverworldAnimation overworldanim in this.overworldAniamtion.GetOverWorldAnimations) {
 							if (overworldanim.overworldAnimation == this.overworldState) {
 								if (frame >= overworldanim.frames.Length) {
-									frame = 0;
+									frame = overworldanim.type == AnimPlayType.Hold ? overworldanim.frames.Length - 1 : 0;
 									if (overworldanim.startedPlaying && overworldanim.type != AnimPlayType.Hold) {
 										overworldanim.startedPlaying = false;
 										if (characterIndex >= 0) {
