@@ -211,6 +211,9 @@ public class RpgTests
         bar.SetValue(5, 11);
         Assert.Equal(new[] { 10, 100 }, new[] { bar.GetStatusValue[5], bar.GetStatusPercent[5] });
         Assert.Equal(Blue, bar.GetStatusBar.GetPixels32()[9]);
+        bar.SetMaxValue(0, 10);
+        bar.SetValue(0, 2);
+        Assert.Equal(new[] { Red, Black }, bar.GetStatusBar.GetPixels32().Skip(1).Take(2));
     }
 
     [Fact]

@@ -287,7 +287,7 @@ namespace NortaNix.Interface3D
             fullbar_t.Apply();
         }
 
-        private void UpdateHealthBar()
+        private void UpdateHealthBar(int bar)
         {
             Color32[] pixels = fullbar_t.GetPixels32();
 
@@ -297,9 +297,8 @@ namespace NortaNix.Interface3D
                 {
                     int arrLoc = height * fullbar_t.width + width;
 
-                    // The crop always follows the percentage stored for index 5, whatever bar was
-                    // set, so at least six textures are needed or this throws.
-                    if (width >= ConvertPixelToPercent(GetStatusPercent[5]))
+                    // The crop follows the percentage of the bar that was just set.
+                    if (width >= ConvertPixelToPercent(GetStatusPercent[bar]))
                     {
                         pixels[arrLoc] = _background[arrLoc];
                     }
@@ -316,7 +315,7 @@ namespace NortaNix.Interface3D
 
             PaintBackground();
             PaintForeground(bar);
-            UpdateHealthBar();
+            UpdateHealthBar(bar);
 
             // Any failure assigning the texture, including a missing prefab or GUITexture, is
             // swallowed and the bar is simply not shown.
