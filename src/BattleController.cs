@@ -302,16 +302,15 @@ public class BattleController : AnimatedGenericMenuController
 					{
 						try
 						{
-							// i only advances on success, so after the first failure every later
-							// label reuses the same index and is blanked too.
+							// i advances past a failed slot too, so only that label is blanked.
 							abilityIcon[i].texture = abilityIconLoader.FindTexture( baseAbilities[i].abilityName );
 							text.text = baseAbilities[i].abilityName;
-							++i;
 						}
 						catch
 						{
 							text.text = " ";
 						}
+						++i;
 					}
 					break;
 				}
@@ -324,12 +323,12 @@ public class BattleController : AnimatedGenericMenuController
 						{
 							abilityIcon[i].texture = (Texture2D)abilityIconLoader.characterAbilitys[GameManager.Party().GetSelectedCharacterIndex, i];
 							text.text = GameManager.Party().SelectedCharacter.character.Abilities[i].abilityName;
-							++i;
 						}
 						catch
 						{
 							text.text = " ";
 						}
+						++i;
 						
 					}
 					break;
@@ -348,13 +347,13 @@ public class BattleController : AnimatedGenericMenuController
 								// ability index.
 								abilityIcon[i].texture = (Texture2D)abilityIconLoader.characterAbilitys[GameManager.Party().GetSelectedCharacterIndex, index];
 								text.text = GameManager.Party().SelectedCharacter.character.Abilities[index].abilityName;
-								++i;
-								++index;
 							}
 							catch
 							{
 								text.text = "  ";
 							}
+							++i;
+							++index;
 					}
 					break;
 				}
