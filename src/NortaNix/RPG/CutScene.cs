@@ -25,8 +25,7 @@ namespace NortaNix.RPG
 		{
 			get
 			{	
-				// With no events set, returns a one-element array holding the default enum value
-				// (DIALOG) rather than an empty array.
+				// With no events set, returns an empty array.
 				try
 				{
 					if(cutsceneevents != null)
@@ -36,7 +35,7 @@ namespace NortaNix.RPG
 				{
 					
 				}
-				return new CutSceneEvent[1];
+				return new CutSceneEvent[0];
 			}
 			
 			set
