@@ -297,9 +297,9 @@ namespace NortaNix.RPG
         /// <param name='aset'> Decides which animation to return </param>
         public Texture2D GetAnimationSet(AnimationSet aset)
         {
-            // This new texture is returned only when aset matches no case. Every known case
-            // replaces it with the stored texture, which may be null.
-            Texture2D temp = new Texture2D(0,0);
+            // A new texture is made only when aset matches no case. Every known case returns the
+            // stored texture, which may be null.
+            Texture2D temp = null;
             
             switch(aset)
             {
@@ -313,6 +313,7 @@ namespace NortaNix.RPG
                     temp = SpeicalAnimations;
                     break;
                 default:
+                    temp = new Texture2D(0,0);
                     break;
             }
             return temp;
