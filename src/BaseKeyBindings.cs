@@ -111,8 +111,8 @@ public partial class BaseKeyBindings {
 	}
 	
 	/// <summary>
-	/// Writes into the array returned by CurrentBindingSet. In both subclasses that array is a
-	/// static field, so a change is seen by every instance of that subclass. An unknown action does
+	/// Writes into the array returned by CurrentBindingSet. In both subclasses that array is this
+	/// instance's copy of the default pair, so the defaults stay as they are. An unknown action does
 	/// nothing.
 	/// </summary>
 	public virtual void SetKeyBindings(string action, string binding, int Set){
@@ -132,8 +132,8 @@ public partial class BaseKeyBindings {
 	}
 	
 	/// <summary>
-	/// Only the names JoystickButton0 to JoystickButton19 are recognised. Any other string,
-	/// keyboard key names included, becomes KeyCode.Underscore.
+	/// Any KeyCode name is recognised, keyboard keys and joystick buttons alike. Any other string
+	/// becomes KeyCode.Underscore.
 	/// </summary>
 	KeyCode GetBindingFromString(string binding){
 		KeyCode retVal = new KeyCode();
@@ -159,7 +159,7 @@ public partial class BaseKeyBindings {
 		case "JoystickButton17":	retVal = KeyCode.JoystickButton17;			break;
 		case "JoystickButton18":	retVal = KeyCode.JoystickButton18;			break;
 		case "JoystickButton19":	retVal = KeyCode.JoystickButton19;			break;
-	    default: retVal = KeyCode.Underscore; break;
+	    default: retVal = Enum.IsDefined(typeof(KeyCode), binding) ? (KeyCode)Enum.Parse(typeof(KeyCode), binding) : KeyCode.Underscore; break;
 		}
 		
 		return retVal;

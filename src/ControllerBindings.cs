@@ -34,6 +34,7 @@ public class ControllerBindings : BaseKeyBindings {
 	public List<string> _defaultAxisBindings;
 	public List<KeyCode> _defaultBindings;
 	List<KeyCode[]> _defaultOverWorldControllerBindings;
+	List<KeyCode[]> _currentOverWorldControllerBindings;
 
 	public ControllerBindings():base(){
 		
@@ -105,13 +106,13 @@ public class ControllerBindings : BaseKeyBindings {
 		defaultOverWorldControllerBindings.Add (_controllerNextCharacterKeys);
 		defaultOverWorldControllerBindings.Add (_controllerLastCharacterKeys);
 		_defaultOverWorldControllerBindings = defaultOverWorldControllerBindings;
+		_currentOverWorldControllerBindings = defaultOverWorldControllerBindings.ConvertAll(pair => (KeyCode[])pair.Clone());
 		
 		ControlStyle = controlStyle.gamePad;
 
 		int count = 0;
-		// Re-applies every default pair through SetKeyBindings, slot 0 then slot 1. This works
-		// because the controller defaults are all joystick buttons, so their names are recognised
-		// by GetBindingFromString.
+		// Re-applies every default pair through SetKeyBindings, slot 0 then slot 1. Each default is
+		// a KeyCode name, so GetBindingFromString recognises it.
 		for(int i = 0; i < 2; i++){
 			foreach (string keybind in GetOverWorldKeybindingNames){
 				SetKeyBindings(keybind, _defaultOverWorldControllerBindings[count][i].ToString(), i);
@@ -128,11 +129,11 @@ public class ControllerBindings : BaseKeyBindings {
 	}
 	
 	/// <summary>
-	/// j is an action index (0 to 11), not a binding slot. The returned array is the static default
-	/// pair itself, so writes to it change the defaults.
+	/// j is an action index (0 to 11), not a binding slot. The returned array is this instance's
+	/// current pair, a copy of the default, so writes to it leave the defaults alone.
 	/// </summary>
 	public override KeyCode[] CurrentBindingSet(int j){
-		return _defaultOverWorldControllerBindings[j];
+		return _currentOverWorldControllerBindings[j];
 	}
 	
 	/// <summary>

@@ -28,6 +28,7 @@ public class KeyBoardBindings : BaseKeyBindings {
 	
 	
 	List<KeyCode[]> _defaultOverWorldKeyboardBindings;
+	List<KeyCode[]> _currentOverWorldKeyboardBindings;
 
 
 	/// <summary>
@@ -50,6 +51,7 @@ public class KeyBoardBindings : BaseKeyBindings {
 		defaultOverWorldKeyboardBindings.Add (_keyboardNextCharacterKeys);
 		defaultOverWorldKeyboardBindings.Add (_keyboardLastCharacterKeys);
 		_defaultOverWorldKeyboardBindings = defaultOverWorldKeyboardBindings;
+		_currentOverWorldKeyboardBindings = defaultOverWorldKeyboardBindings.ConvertAll(pair => (KeyCode[])pair.Clone());
 		
 		
 		ControlStyle = controlStyle.keyBoardMouse;
@@ -63,18 +65,17 @@ public class KeyBoardBindings : BaseKeyBindings {
 	
 
 	/// <summary>
-	/// Set here is an action index (0 to 11), not a binding slot. It returns the static default
-	/// pair, so writes through it change the defaults.
+	/// Set here is an action index (0 to 11), not a binding slot. It returns this instance's current
+	/// pair, a copy of the default, so writes through it leave the defaults alone.
 	/// </summary>
 	public override KeyCode[] CurrentBindingSet(int Set){
 
-		return _defaultOverWorldKeyboardBindings[Set];
+		return _currentOverWorldKeyboardBindings[Set];
 	}
 
 	/// <summary>
-	/// Passes each default key's name through SetKeyBindings. Only joystick button names are
-	/// recognised there, and any other name is stored as KeyCode.Underscore. The two logs show slot
-	/// 1 of Interact before and after.
+	/// Passes each default key's name through SetKeyBindings, which puts the default keys back. The
+	/// two logs show slot 1 of Interact before and after.
 	/// </summary>
 	public void LoadKeyboardBindings(){
 		int count = 0;

@@ -15,23 +15,20 @@ public class InputTests
     }
 
     [Fact]
-    public void RebindingKnowsOnlyJoystickButtonsAndIsShared()
+    public void RebindingTakesKeyNamesAndLeavesTheDefaultsAlone()
     {
         KeyBoardBindings keyboard = new KeyBoardBindings();
-        KeyCode[] pause = keyboard.CurrentBindingSet(0);
-        KeyCode[] saved = (KeyCode[])pause.Clone();
-        try
-        {
-            keyboard.SetKeyBindings("Pause", "JoystickButton12", 1);
-            Assert.Equal(KeyCode.JoystickButton12, new KeyBoardBindings().GetCurrentBinding("Pause", 1));
-            Assert.Equal(KeyCode.Escape, keyboard.GetCurrentBinding("Pause", 0));
-            keyboard.SetKeyBindings("Pause", "P", 0);
-            Assert.Equal(KeyCode.Underscore, keyboard.GetCurrentBinding("Pause", 0));
-        }
-        finally
-        {
-            saved.CopyTo(pause, 0);
-        }
+        keyboard.SetKeyBindings("Pause", "V", 0);
+        keyboard.SetKeyBindings("Pause", "JoystickButton12", 1);
+        keyboard.SetKeyBindings("Interact", "NoSuchKey", 0);
+        Assert.Equal(new[] { KeyCode.V, KeyCode.JoystickButton12 }, keyboard.CurrentBindingSet(0));
+        Assert.Equal(KeyCode.Underscore, keyboard.GetCurrentBinding("Interact", 0));
+        Assert.Equal(KeyCode.Escape, keyboard.GetDefaultOverWorldKeySet(0)[0]);
+        Assert.Equal(KeyCode.Escape, new KeyBoardBindings().GetCurrentBinding("Pause", 0));
+
+        keyboard.LoadKeyboardBindings();
+        Assert.Equal(new[] { KeyCode.Escape, KeyCode.F }, new[] { keyboard.GetCurrentBinding("Pause", 0), keyboard.GetCurrentBinding("Interact", 0) });
+        Assert.Equal(KeyCode.Joystick1Button0, new ControllerBindings().GetCurrentBinding("Ability3", 1));
     }
 
     [Fact]
