@@ -40,9 +40,9 @@ public class DeveloperDebug : MonoBehaviour
 			
 		}
         
-        // Both keys must be released in the same frame, so C and V have to be let go together for
-        // the command to run.
-        if(Input.GetKeyUp(KeyCode.C) && Input.GetKeyUp(KeyCode.V))
+        // The command runs when C or V is let go while the other is held or let go in the same
+        // frame.
+        if(Input.GetKeyUp(KeyCode.C) && (Input.GetKey(KeyCode.V) || Input.GetKeyUp(KeyCode.V)) || Input.GetKeyUp(KeyCode.V) && Input.GetKey(KeyCode.C))
 		{
 			Debug.Log("..... Firing Command.....");
 			Debug.Log(command);

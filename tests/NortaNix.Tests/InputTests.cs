@@ -118,5 +118,12 @@ public class InputTests
         TestScene.Frame(KeyCode.C, KeyCode.V);
         Assert.All(party, c => Assert.Equal(500f, c.character.CharacterStats.MIGHT));
         Assert.All(party, c => Assert.Equal(1500f, c.character.CharacterStats.PHYSICALDAMAGE));
+
+        GUILayout.typed = "Over 9000";
+        TestScene.Frame();
+        Input.SetKey(KeyCode.C, true);
+        TestScene.Frame(KeyCode.V);
+        Input.SetKey(KeyCode.C, false);
+        Assert.All(party, c => Assert.Equal(9000f, c.character.CharacterStats.ACUMEN));
     }
 }
