@@ -58,9 +58,11 @@ public class GameManager
 		get{return currentGameState;} 
 		set
 		{
-			// Assigning the current state again does nothing, so no side effects run twice.
+			// Assigning the current state again does nothing, so no side effects run twice. Leaving
+			// the pause for another state resumes first, so time runs again.
 			if(value != currentGameState)
 			{
+				if(IsGamePaused){ PauseUnpause(); }
 				switch(value)
 				{
 		            case GameState.MainMenu: 
