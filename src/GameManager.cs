@@ -181,8 +181,8 @@ public class GameManager
         set
         {
             GameManager.Instance()._currentController = value;
-            // Logging the name of a null controller throws after the field has already been set.
-            Debug.Log(GameManager.Instance()._currentController.name);
+            // A null controller takes control away and logs nothing.
+            if (value != null) { Debug.Log(GameManager.Instance()._currentController.name); }
         }
         get
         {

@@ -161,6 +161,15 @@ public class MenuTests
         Assert.Equal(GameManager.GameState.GameScreen, GameManager.Instance().GAMESTATE);
         Assert.False(audio.isPlaying);
         Assert.Same(input.pauseMenu, GameManager.OptionController);
+
+        Press(KeyCode.Escape);
+        Assert.Equal(0f, Time.timeScale);
+        GameManager.Instance().GAMESTATE = GameManager.GameState.MainMenu;
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Hidden(input.pauseMenu.gameObject));
+        Assert.Same(mainMenu, GameManager.OptionController);
+        GameManager.OptionController = null;
+        Assert.Null(GameManager.OptionController);
     }
 
     [Fact]
