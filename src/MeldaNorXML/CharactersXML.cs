@@ -172,15 +172,15 @@ namespace MeldaNorXML
                 for (int i = 0; i < StatData.GetStatNames.Count; i++)
                 {
                     string stat = StatData.GetStatNames[i];
-                    AddAttribute(statInfo, stat, temp.CharacterStats.GetStatByName(stat).ToString());
+                    AddAttribute(statInfo, stat, temp.CharacterStats.GetStatByName(stat).ToString(CultureInfo.InvariantCulture));
                 }
                 prev.AppendChild(statInfo);
 
 
                 XmlNode levelProg = myXML.CreateElement("LevelProgressionInfo");
-                AddAttribute(levelProg, "CurrentLevel", temp.LevelProgress.Currentlevel.ToString());
-                AddAttribute(levelProg, "CurrentExp", temp.LevelProgress.GetCurrentXP.ToString());
-                AddAttribute(levelProg, "XPNeeded", temp.LevelProgress.GetXpUntilLevelUp.ToString());
+                AddAttribute(levelProg, "CurrentLevel", temp.LevelProgress.Currentlevel.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(levelProg, "CurrentExp", temp.LevelProgress.GetCurrentXP.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(levelProg, "XPNeeded", temp.LevelProgress.GetXpUntilLevelUp.ToString(CultureInfo.InvariantCulture));
                 prev.AppendChild(levelProg);
 
                 XmlNode fID = myXML.CreateElement("FurnitureInfo");

@@ -50,14 +50,14 @@ namespace MeldaNorXML
                     string statName = f.GetIncreasedStat[i];
                     // Each stat name becomes an attribute name, so two equal stat names collapse
                     // into one attribute.
-                    AddAttribute(increasedStats, statName, f.GetIncreaseAmount[i].ToString());
+                    AddAttribute(increasedStats, statName, f.GetIncreaseAmount[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 node.AppendChild(increasedStats);
                 XmlNode decreasedStats = myXML.CreateElement("DecreasedStats");
                 for (int i = 0; i < furniture.GetDecreasedStat.Length; i++)
                 {
                     string statName = f.GetDecreasedStat[i];
-                    AddAttribute(decreasedStats, statName, f.GetDecreasedAmount[i].ToString());
+                    AddAttribute(decreasedStats, statName, f.GetDecreasedAmount[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 node.AppendChild(decreasedStats);
                 
@@ -179,8 +179,7 @@ namespace MeldaNorXML
                 {
                     //stat names
                     stats[i] = IncreasedStats.Attributes[i].Name;
-                    // Parsing uses the invariant culture, while writing uses the current culture's
-                    // ToString. In a culture with a comma decimal mark the two can disagree.
+                    // Written and parsed in the invariant culture, whatever the current culture.
                     amount[i] = float.Parse(IncreasedStats.Attributes[i].Value, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 furniture.SetStatsToIncrease(stats, amount);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -15,39 +16,49 @@ public class DataTests
         TestScene.Reset();
         TestScene.CopyAssets();
 
-        PixelWalker man = new PixelWalker { CharacterName = "Old Man" };
-        man.CharacterStats.SetStat("Might", 5);
-        man.LevelProgress.Currentlevel = 4;
-        man.LevelProgress.SetCurrentXP = 50;
-        man.LevelProgress.SetXpUntilLevelUp = 400;
-        man.FurnitureID = new[] { 3, 1, 2, 4, 5, 6, 7, 8 };
-        new CharactersXML().AddCharacter(man);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            PixelWalker man = new PixelWalker { CharacterName = "Old Man" };
+            man.CharacterStats.SetStat("Might", 5);
+            man.CharacterStats.SetStat("Guard", 2.5f);
+            man.LevelProgress.Currentlevel = 4;
+            man.LevelProgress.SetCurrentXP = 50.5f;
+            man.LevelProgress.SetXpUntilLevelUp = 400;
+            man.FurnitureID = new[] { 3, 1, 2, 4, 5, 6, 7, 8 };
+            new CharactersXML().AddCharacter(man);
 
-        UseableAbility jab = new UseableAbility { abilityName = "Quick Jab" };
-        jab.DamageType = DamageType.NORMAL;
-        jab.TargetType = TargetType.ENEMYPARTY;
-        Debuff blind = new Debuff(jab);
-        jab.AddDebuff(blind);
-        blind.DebuffType = DebuffType.BLIND;
-        new UseableAbilityXml().AddAbility(jab);
+            UseableAbility jab = new UseableAbility { abilityName = "Quick Jab" };
+            jab.DamageType = DamageType.NORMAL;
+            jab.TargetType = TargetType.ENEMYPARTY;
+            Debuff blind = new Debuff(jab);
+            jab.AddDebuff(blind);
+            blind.DebuffType = DebuffType.BLIND;
+            new UseableAbilityXml().AddAbility(jab);
 
-        Furniture table = new Furniture { _setPeiceName = "Tea Table", AbilityID = 4 };
-        table.SetStatsToIncrease(new[] { "Might" }, new[] { 2f });
-        table.SetStatsToDecrease(new string[0], new float[0]);
-        new FurnitureXML().AddFurniture(table);
+            Furniture table = new Furniture { _setPeiceName = "Tea Table", AbilityID = 4 };
+            table.SetStatsToIncrease(new[] { "Might" }, new[] { 2.5f });
+            table.SetStatsToDecrease(new string[0], new float[0]);
+            new FurnitureXML().AddFurniture(table);
 
-        CharacterAnimationSet manSet = new CharacterAnimationSet { AnimationSetName = "Old Man Battle", AnimationSetType = AnimationSet.SPECIAL };
-        manSet.AnimationFrameLocations[0] = new[] { 5, 6 };
-        manSet.AnimationFrameLocations[1] = new[] { 7, 8, 9 };
-        new AnimationsXML().AddSpriteSheet(manSet);
+            CharacterAnimationSet manSet = new CharacterAnimationSet { AnimationSetName = "Old Man Battle", AnimationSetType = AnimationSet.SPECIAL };
+            manSet.AnimationFrameLocations[0] = new[] { 5, 6 };
+            manSet.AnimationFrameLocations[1] = new[] { 7, 8, 9 };
+            new AnimationsXML().AddSpriteSheet(manSet);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
 
         CharactersXML characters = new CharactersXML();
         Assert.Equal(7, characters.GetTotalCharacters());
         Assert.Equal(7, characters.GetCharacterIdByName("Old Man"));
         PixelWalker loaded = characters.GetPixelWalkerByID(7);
         Assert.Equal("Old Man", loaded.CharacterName);
-        Assert.Equal(15, loaded.CharacterStats.PHYSICALDAMAGE);
-        Assert.Equal(new float[] { 4, 50, 400 }, new[] { loaded.LevelProgress.Currentlevel, loaded.LevelProgress.GetCurrentXP, loaded.LevelProgress.GetXpUntilLevelUp });
+        Assert.Equal(new float[] { 15, 2.5f }, new[] { loaded.CharacterStats.PHYSICALDAMAGE, loaded.CharacterStats.GetStatByName("Guard") });
+        Assert.Equal(new float[] { 4, 50.5f, 400 }, new[] { loaded.LevelProgress.Currentlevel, loaded.LevelProgress.GetCurrentXP, loaded.LevelProgress.GetXpUntilLevelUp });
         Assert.Equal(new[] { 3, 1, 2, 4, 5, 6, 7, 8 }, loaded.FurnitureID);
 
         UseableAbilityXml abilities = new UseableAbilityXml();
@@ -61,7 +72,7 @@ public class DataTests
         Furniture tableLoaded = new FurnitureXML().GetFurnitureByID(17);
         Assert.Equal("Tea Table", tableLoaded._setPeiceName);
         Assert.Equal(new[] { "Might" }, tableLoaded.GetIncreasedStat);
-        Assert.Equal(new[] { 2f }, tableLoaded.GetIncreaseAmount);
+        Assert.Equal(new[] { 2.5f }, tableLoaded.GetIncreaseAmount);
         Assert.Equal(4, tableLoaded.AbilityID);
 
         AnimationsXML sets = new AnimationsXML();
