@@ -27,9 +27,10 @@ namespace MeldaNorXML
             }
             catch (System.Exception e)
             {
-                // The directory made here is not the one load reads from or save writes to, and
-                // myXML stays empty.
-                Directory.CreateDirectory(Application.dataPath + "/MeldaNor/Resources/XMLDATA/");
+                // Makes the folder that load reads from and save writes to, and starts an empty
+                // store with a total of 0.
+                Directory.CreateDirectory(Application.dataPath + "/XMLDATA/");
+                myXML.LoadXml("<Characters Total=\"0\" />");
                 UnityEngine.Debug.LogException(e);
             }
         }

@@ -147,6 +147,12 @@ public class DataTests
         Assert.Equal(new[] { 1, 2 }, new[] { abilities.GetAbilityIDByname("A"), abilities.GetAbilityIDByname("B") });
         Assert.Equal(new[] { "A", "B" }, new FurnitureXML().GetFurnitureNames);
         Assert.Equal(new[] { "A", "B" }, new AnimationsXML().GetAnimationSetNames);
+
+        Directory.Delete("Assets/XMLDATA", true);
+        CharactersXML missing = new CharactersXML();
+        Assert.Equal(0, missing.GetTotalCharacters());
+        missing.AddCharacter(new PixelWalker { CharacterName = "C" });
+        Assert.Equal(1, new CharactersXML().GetCharacterIdByName("C"));
     }
 
     [Fact]
