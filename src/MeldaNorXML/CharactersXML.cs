@@ -253,8 +253,9 @@ namespace MeldaNorXML
             XmlNode fID = FindNode(temp, "FurnitureInfo");
             for (int i = 0; i < fID.Attributes.Count; i++)
             {
-                // A stored -1 is read back as -1, not 0, so a save and load changes empty slots.
-                loadInformation.FurnitureID[i] = int.Parse(fID.Attributes[i].Value);
+                // A stored -1 is an empty slot and reads back as 0, as AddCharacter wrote it.
+                int furnitureID = int.Parse(fID.Attributes[i].Value);
+                loadInformation.FurnitureID[i] = furnitureID == -1 ? 0 : furnitureID;
             }
 
             return loadInformation;
