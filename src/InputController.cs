@@ -199,7 +199,7 @@ public class InputController : MonoBehaviour {
 				battleMenu.SetMenuState("Ability0");
 			}
 			
-			if(Input.GetKeyUp(controllerBindings.GetCurrentBinding("Ability2", 0)) && !battleHelper.GetComponent<BattleHelper>().selectingTarget && GameManager.Instance ().GAMESTATE == GameManager.GameState.CombatScreen){
+			if(Input.GetKeyUp(controllerBindings.GetCurrentBinding("Ability2", 0)) && GameManager.Instance ().GAMESTATE == GameManager.GameState.CombatScreen && !battleHelper.GetComponent<BattleHelper>().selectingTarget){
 				battleMenu.SetMenuState("Ability1");
 			}
 			
@@ -207,7 +207,7 @@ public class InputController : MonoBehaviour {
 				battleMenu.SetMenuState("Ability2");
 			}
 			
-			if(Input.GetKeyUp(controllerBindings.GetCurrentBinding("Ability4", 0)) && !battleHelper.GetComponent<BattleHelper>().selectingTarget && GameManager.Instance ().GAMESTATE == GameManager.GameState.CombatScreen){
+			if(Input.GetKeyUp(controllerBindings.GetCurrentBinding("Ability4", 0)) && GameManager.Instance ().GAMESTATE == GameManager.GameState.CombatScreen && !battleHelper.GetComponent<BattleHelper>().selectingTarget){
 				battleMenu.SetMenuState("Ability3");
 			}
 			
