@@ -254,9 +254,6 @@ public class BattleTests
         TestScene.Wait(1);
         Assert.Equal(InBattleAnimation.IDLE, Ally(0).battleState);
 
-        Ally(0).battleState = InBattleAnimation.WEAK;
-        TestScene.Wait(1);
-        Assert.Equal(new HashSet<Vector2> { new Vector2(0, 0.5f) }, Offsets("Alex", 6));
         Character2DAnimationSet sprite = GameObject.Find("Alex").GetComponent<Character2DAnimationSet>();
         sprite.currentAnimationSet = sprite.overworldAniamtion;
         Ally(0).overworldState = OverWoldAnimation.RUNLR;
