@@ -990,15 +990,15 @@ namespace NortaNix.Battle
 					
 				}
 				
-				foreach(Character tartar in	c.targets)
+				foreach(Character target in	c.targets)
 				{
-						if(tartar.IsAlive && DamageType != DamageType.HEALING)
+						if(target.IsAlive && DamageType != DamageType.HEALING)
 						{
-							tartar.TakeDamage(damage,EnergyType, DamageType);
+							target.TakeDamage(damage,EnergyType, DamageType);
 							
-						}else if(tartar.IsAlive && DamageType == DamageType.HEALING)
+						}else if(target.IsAlive && DamageType == DamageType.HEALING)
 						{
-							tartar.TakeDamage(HealingModifier(tartar) , EnergyType, DamageType);
+							target.TakeDamage(HealingModifier(target) , EnergyType, DamageType);
 							
 						}
 				}
@@ -1013,9 +1013,9 @@ namespace NortaNix.Battle
 					{
 						foreach(Buff b in Buffs)
 						{
-							foreach(Character tartar in c.targets)
+							foreach(Character target in c.targets)
 							{
-								tartar.AddBuff(b);
+								target.AddBuff(b);
 							}
 						}
 					}
@@ -1029,9 +1029,9 @@ namespace NortaNix.Battle
 					{
 						foreach(Debuff d in Debuffs)
 						{
-							foreach(Character tartar in c.targets)
+							foreach(Character target in c.targets)
 							{
-								tartar.AddDebuff(d);
+								target.AddDebuff(d);
 							}
 						}
 					}
