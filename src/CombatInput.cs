@@ -77,28 +77,28 @@ public class CombatInput : GenericMenuController {
 							// selectingTarget stays true unless a selected character with
 							// character data exists; a null selection throws into the catch and
 							// keeps it true.
-							bool l = true;
+							bool status = true;
 							switch (GameManager.Instance ().GetInputController ().charSelectType) {
 								case(characterSelectionType.ALLY) :
 									try {
 											
 											if (GameManager.Party().SelectedCharacter.character != null)
-					                        l = false; 
+					                        status = false; 
 									} catch {
-											l = true;
+											status = true;
 									}
 				                    break;
 				                case(characterSelectionType.ENEMY):
 				                    try {
 				                            if (GameManager.EnemyParty().SelectedCharacter.character != null)
-				                            	l = false;
+				                            	status = false;
 				                    } catch {
-				                            l = true;
+				                            status = true;
 				                    } 
 				                
 				                    break;
 				            }
-				            battleHelper.GetComponent<BattleHelper>().selectingTarget = l;
+				            battleHelper.GetComponent<BattleHelper>().selectingTarget = status;
 								// Returning here skips the per-frame reactivation below on the
 								// frame the target is picked.
 								return; // This is how the InteractKey "picks" the target
@@ -161,33 +161,33 @@ public class CombatInput : GenericMenuController {
                         }
                         if (Input.GetKeyUp(GameManager.Instance().GetInputController().keyboardBindings.GetCurrentBinding("Interact")) && battleHelper.GetComponent<BattleHelper>().selectingTarget)
                         {
-                            bool l = true;
+                            bool status = true;
                             switch (GameManager.Instance().GetInputController().charSelectType)
                             {
                                 case (characterSelectionType.ALLY) :
                                     try
                                     {
                                         if (GameManager.Party().SelectedCharacter.character != null)
-                                            l = false;
+                                            status = false;
                                     }
                                     catch
                                     {
-                                        l = true;
+                                        status = true;
                                     }
                                     break;
                                 case (characterSelectionType.ENEMY) :
                                     try
                                     {
                                         if (GameManager.EnemyParty().SelectedCharacter.character != null)
-                                            l = false;
+                                            status = false;
                                     }
                                     catch
                                     {
-                                        l = true;
+                                        status = true;
                                     }
                                     break;
                             }
-                            battleHelper.GetComponent<BattleHelper>().selectingTarget = l;
+                            battleHelper.GetComponent<BattleHelper>().selectingTarget = status;
                             return; // This is how the InteractKey "picks" the target
                         }
                         // If I am hyperactively telling my controller which character to select....which is bad Form!
