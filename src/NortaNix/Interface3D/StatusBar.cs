@@ -13,7 +13,7 @@ namespace NortaNix.Interface3D
         private int _maxValue;
         private int _currentValue;
 
-        private int _maxPercent;
+        private int _barWidth;
         private int _currentPercent;
          
         private GameObject prefab;
@@ -90,13 +90,13 @@ namespace NortaNix.Interface3D
         {
             Color32[] pixels = fullbar_t.GetPixels32();
 
-            for (int width = 0; width < _maxPercent; width++)
+            for (int width = 0; width < _barWidth; width++)
             {
                 for (int height = 0; height < fullbar_t.height; height++)
                 {
                     int arrLoc = height * fullbar_t.width + width;
 
-                    if (width >= ConvertPixelToPercent(_currentPercent))
+                    if (width >= ConvertPercentToPixel(_currentPercent))
                     {
                         pixels[arrLoc] = _background[arrLoc];
                     }
@@ -126,9 +126,9 @@ namespace NortaNix.Interface3D
         /// <summary>
         /// Turns a percent into a pixel column: 40 percent of a 200-wide bar gives 80.
         /// </summary>
-        private int ConvertPixelToPercent(int currpercent)
+        private int ConvertPercentToPixel(int currpercent)
         {
-            int temp = currpercent * _maxPercent / 100;
+            int temp = currpercent * _barWidth / 100;
             return temp;
 
         }
@@ -151,7 +151,7 @@ namespace NortaNix.Interface3D
 
 
         /// <summary>
-        /// Must run before SetValue; _maxPercent holds the bar width in pixels, not a percentage.
+        /// Must run before SetValue; _barWidth is the bar's width in pixels.
         /// </summary>
         public void Initlize()
         {
@@ -159,7 +159,7 @@ namespace NortaNix.Interface3D
             PaintBackground();
             PaintForeground();
 
-            _maxPercent = fullbar_t.width;
+            _barWidth = fullbar_t.width;
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace NortaNix.Interface3D
         private int[] _maxValue;
         private int[] _currentValue;
 
-        private int _maxPercent;
+        private int _barWidth;
         private int[] _currentPercent;
 
         private GameObject prefab;
@@ -291,14 +291,14 @@ namespace NortaNix.Interface3D
         {
             Color32[] pixels = fullbar_t.GetPixels32();
 
-            for (int width = 0; width < _maxPercent; width++)
+            for (int width = 0; width < _barWidth; width++)
             {
                 for (int height = 0; height < fullbar_t.height; height++)
                 {
                     int arrLoc = height * fullbar_t.width + width;
 
                     // The crop follows the percentage of the bar that was just set.
-                    if (width >= ConvertPixelToPercent(GetStatusPercent[bar]))
+                    if (width >= ConvertPercentToPixel(GetStatusPercent[bar]))
                     {
                         pixels[arrLoc] = _background[arrLoc];
                     }
@@ -329,9 +329,9 @@ namespace NortaNix.Interface3D
             }
         }
 
-        private int ConvertPixelToPercent(int currpercent)
+        private int ConvertPercentToPixel(int currpercent)
         {
-            int temp = currpercent * _maxPercent / 100;
+            int temp = currpercent * _barWidth / 100;
             return temp;
 
         }
@@ -369,7 +369,7 @@ namespace NortaNix.Interface3D
             _currentValue = new int[t];
             _currentPercent = new int[t];
 
-            _maxPercent = fullbar_t.width;
+            _barWidth = fullbar_t.width;
         }
 
         /// <summary>
