@@ -128,8 +128,7 @@ namespace NortaNix.Interface3D
         /// </summary>
         private int ConvertPercentToPixel(int currpercent)
         {
-            int temp = currpercent * _barWidth / 100;
-            return temp;
+            return currpercent * _barWidth / 100;
 
         }
 
@@ -331,8 +330,7 @@ namespace NortaNix.Interface3D
 
         private int ConvertPercentToPixel(int currpercent)
         {
-            int temp = currpercent * _barWidth / 100;
-            return temp;
+            return currpercent * _barWidth / 100;
 
         }
 
