@@ -321,7 +321,7 @@ public class BattleController : AnimatedGenericMenuController
 					{
 						try
 						{
-							abilityIcon[i].texture = (Texture2D)abilityIconLoader.characterAbilitys[GameManager.Party().GetSelectedCharacterIndex, i];
+							abilityIcon[i].texture = abilityIconLoader.characterAbilitys[GameManager.Party().GetSelectedCharacterIndex, i];
 							text.text = GameManager.Party().SelectedCharacter.character.Abilities[i].abilityName;
 						}
 						catch
@@ -345,7 +345,7 @@ public class BattleController : AnimatedGenericMenuController
 							{
 								// Icons come from a 2D table indexed by selected party slot and
 								// ability index.
-								abilityIcon[i].texture = (Texture2D)abilityIconLoader.characterAbilitys[GameManager.Party().GetSelectedCharacterIndex, index];
+								abilityIcon[i].texture = abilityIconLoader.characterAbilitys[GameManager.Party().GetSelectedCharacterIndex, index];
 								text.text = GameManager.Party().SelectedCharacter.character.Abilities[index].abilityName;
 							}
 							catch
