@@ -301,8 +301,7 @@ public class Character : MonoBehaviour
                 // Blind multiplies hit chance by 0.8, and removal divides by 0.8. Two stacked
                 // blinds take 100 down to 64, and removing both brings it back to 100, allowing
                 // for float rounding.
-                float hit = this._hitchance *.80f;
-                this._hitchance = hit;
+                this._hitchance *= .80f;
                 Debug.Log(this.character.CharacterName + " hit chance has been lowered to [" + this._hitchance.ToString() + "]");
             break;            
             case DebuffType.SEALED:
@@ -336,8 +335,7 @@ public class Character : MonoBehaviour
         switch (d.DebuffType)
         {
             case DebuffType.BLIND:
-                float hit = this._hitchance / .80f; 
-                this._hitchance = hit;
+                this._hitchance /= .80f;
                 Debug.Log(this.character.CharacterName + " hit chance has returned to normal [" + this._hitchance.ToString() + "]");
                 break;
             case DebuffType.SEALED:

@@ -125,9 +125,7 @@ public class GameManager
 			Time.timeScale = (IsGamePaused ? 0 : 1);
 		}
 
-        string temp = IsGamePaused ? "Paused" : "Unpaused";
-
-        Debug.Log(temp + " at[" + Time.time + "]");	
+        Debug.Log((IsGamePaused ? "Paused" : "Unpaused") + " at[" + Time.time + "]");	
     }
     /// <summary>
     /// Initilize Valriables and Such

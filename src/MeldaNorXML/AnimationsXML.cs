@@ -44,8 +44,7 @@ namespace MeldaNorXML
                 //if it doesnt exist, create a new node with this item name 
                 node = myXML.CreateElement(set1.AnimationSetName);
                 XmlNode setType = myXML.CreateElement("AnimationSetType");
-                string animType = set1.AnimationSetType.ToString();
-                AddAttribute(setType,"AnimationSetType",animType);
+                AddAttribute(setType,"AnimationSetType",set1.AnimationSetType.ToString());
                 node.AppendChild(setType);
                 //then create a child node that represents the layout of the animation frames
                 XmlNode animationLocationsNode = myXML.CreateElement("AnimationLocations");
