@@ -79,7 +79,6 @@ public partial class BaseKeyBindings {
 		
 		foreach(KeyCode[] set in _movementKeys){
 			if(movementKeys == null){
-				movementKeys = new KeyCode[set.Length];
 				movementKeys = set;
 			}else{
 				movementKeys = ArrayHelper.AddItemToArray(movementKeys, set[0]);
