@@ -28,23 +28,23 @@ namespace MeldaNorXML
                 AddAttribute(myXML.DocumentElement, "Total", "0");
             }
             //copy the animation set, replacing spaces in its name.
-            CharacterAnimationSet set1 = new CharacterAnimationSet();
+            CharacterAnimationSet storedSet = new CharacterAnimationSet();
             // Spaces become SPACEPARSED, so the name can be used as an element name.
-            set1.AnimationSetName = set.AnimationSetName.Contains(" ")
+            storedSet.AnimationSetName = set.AnimationSetName.Contains(" ")
                 ? set.AnimationSetName.Replace(" ",SPACEPARSED)
                 : set.AnimationSetName;
-            set1.AnimationSetType = set.AnimationSetType;
+            storedSet.AnimationSetType = set.AnimationSetType;
             // Copies the reference to the frame list, not the contents.
-            set1.AnimationFrameLocations = set.AnimationFrameLocations;
+            storedSet.AnimationFrameLocations = set.AnimationFrameLocations;
 
-            XmlNode node = FindNode(myXML.DocumentElement, set1.AnimationSetName);
+            XmlNode node = FindNode(myXML.DocumentElement, storedSet.AnimationSetName);
             //in the document element, try to find a node with the sprite sheet name.
             if (node == null)
             {
                 //if it doesnt exist, create a new node with this item name 
-                node = myXML.CreateElement(set1.AnimationSetName);
+                node = myXML.CreateElement(storedSet.AnimationSetName);
                 XmlNode setType = myXML.CreateElement("AnimationSetType");
-                AddAttribute(setType,"AnimationSetType",set1.AnimationSetType.ToString());
+                AddAttribute(setType,"AnimationSetType",storedSet.AnimationSetType.ToString());
                 node.AppendChild(setType);
                 //then create a child node that represents the layout of the animation frames
                 XmlNode animationLocationsNode = myXML.CreateElement("AnimationLocations");
@@ -52,14 +52,14 @@ namespace MeldaNorXML
                 // may hold at most nine entries.
                 string[]names = System.Enum.GetNames(typeof(InBattleAnimation));
 
-                for (int i = 0; i < set1.AnimationFrameLocations.Count; i++)
+                for (int i = 0; i < storedSet.AnimationFrameLocations.Count; i++)
                 {
                   
-                    int lenght = set1.AnimationFrameLocations[i].Length;
+                    int lenght = storedSet.AnimationFrameLocations[i].Length;
                     string[] frames = new string[lenght];
                     for(int j = 0;j<lenght;j++)
                     {
-                        frames[j] = set1.AnimationFrameLocations[i][j].ToString();
+                        frames[j] = storedSet.AnimationFrameLocations[i][j].ToString();
                     }
                     // Frames are stored as one comma-separated attribute. For example, frames 0, 1
                     // and 2 become "0,1,2".
