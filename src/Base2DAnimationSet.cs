@@ -87,9 +87,9 @@ public class Base2DAnimationSet
 		// Sums each sheet's frame count (its stored end frame plus one) to find the sheet. With two
 		// 4-frame sheets, 0..3 map to sheet 0 and 4..7 map to sheet 1. An index past every sheet
 		// returns the sheet count, one past the last valid sheet.
-		foreach(int indextable in spriteEndFrames)
+		foreach(int sheetEndFrame in spriteEndFrames)
 		{
-			endframe += indextable + 1;
+			endframe += sheetEndFrame + 1;
 			if(index < endframe)
 				return outindex;
 			outindex++;
