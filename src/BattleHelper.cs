@@ -91,14 +91,14 @@ public class BattleHelper : MonoBehaviour
         }
     }
 
-    void UpdateObject(string lastchar, bool chartype)
+    void UpdateObject(string lastchar, bool isAlly)
     {
         // Looks the scene object up by character name, so each GameObject must be named exactly as
         // its CharacterName. A missing object throws, and Update's catch absorbs it.
         Vector3 lastcharposition = GameObject.Find(lastchar).transform.position;
         lastcharposition.Set(lastcharposition.x, lastcharposition.y + twirlSpeed, lastcharposition.z);
         
-        if (chartype)
+        if (isAlly)
         {
             alliesSelectionObject.transform.position = lastcharposition;
         }
