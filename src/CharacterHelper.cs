@@ -22,12 +22,12 @@ public static class CharacterHelper
         int abilityAmount = c.character.Abilities.Length;
         int baseAmount = baseAbilities.Length;
 
-        UseableAbility[] contains = new UseableAbility[baseAmount + abilityAmount];
+        UseableAbility[] allAbilities = new UseableAbility[baseAmount + abilityAmount];
         for (int i = 0; i < (abilityAmount+baseAmount); i++)
         {
-            contains[i] =  (i < abilityAmount ? c.character.Abilities[i] : baseAbilities[i - abilityAmount]);
+            allAbilities[i] =  (i < abilityAmount ? c.character.Abilities[i] : baseAbilities[i - abilityAmount]);
         }
-        c.character.Abilities = contains;
+        c.character.Abilities = allAbilities;
     }
 
     /// <summary>
