@@ -162,9 +162,9 @@ namespace MeldaNorXML
             
             XmlNode localNode = GetFurnitureNodeByID(id);
             // Turns underscores back into spaces when reading.
-            if (localNode.Name.Contains("_"))
+            if (localNode.Name.Contains(SPACEPARSED))
             {
-                furniture._setPeiceName = localNode.Name.Replace("_", " ");
+                furniture._setPeiceName = localNode.Name.Replace(SPACEPARSED, " ");
             }
             else
             {

@@ -234,9 +234,9 @@ namespace MeldaNorXML
 
             // Every underscore is turned into a space, including underscores that were in the
             // original name.
-            if (temp.Name.Contains("_"))
+            if (temp.Name.Contains(XMLBase.SPACEPARSED))
             {
-                loadInfo.abilityName = temp.Name.Replace("_", " ");
+                loadInfo.abilityName = temp.Name.Replace(XMLBase.SPACEPARSED, " ");
             }
             else
             {
