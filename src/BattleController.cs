@@ -192,8 +192,8 @@ public class BattleController : AnimatedGenericMenuController
 		try
 		{
 			int pageIndex;
-			Character target = GameManager.Party().SelectedCharacter;
-			pageIndex = target.currentAbilityPage;
+			Character selected = GameManager.Party().SelectedCharacter;
+			pageIndex = selected.currentAbilityPage;
 			// Cycles forward through pages 0..2: 0→1, 1→2, 2→0.
 			if((pageIndex + 1) < 3)
 			{
@@ -220,8 +220,8 @@ public class BattleController : AnimatedGenericMenuController
 		try
 		{
 			int pageIndex;
-			Character target = GameManager.Party().SelectedCharacter;
-			pageIndex = target.currentAbilityPage;
+			Character selected = GameManager.Party().SelectedCharacter;
+			pageIndex = selected.currentAbilityPage;
 			// Cycles backward: 2→1, 1→0 (last branch), 0→2.
 			if(pageIndex - 1 > 0)
 			{
