@@ -157,46 +157,44 @@ namespace MeldaNorXML
                 AddAttribute(myXML.DocumentElement, "Total", "0");
             }
 
-            PixelWalker temp = character;
-
-            if (temp.CharacterName.Contains(" "))
+            if (character.CharacterName.Contains(" "))
             {
-                temp.CharacterName = temp.CharacterName.Replace(" ", XMLBase.SPACEPARSED);
+                character.CharacterName = character.CharacterName.Replace(" ", XMLBase.SPACEPARSED);
             }
 
-            XmlNode prev = FindNode(myXML.DocumentElement, temp.CharacterName);
+            XmlNode prev = FindNode(myXML.DocumentElement, character.CharacterName);
             if (prev == null)
             {
-                prev = myXML.CreateElement(temp.CharacterName);
+                prev = myXML.CreateElement(character.CharacterName);
 
                 XmlNode statInfo = myXML.CreateElement("StatInfo");
                 for (int i = 0; i < StatData.GetStatNames.Count; i++)
                 {
                     string stat = StatData.GetStatNames[i];
-                    AddAttribute(statInfo, stat, temp.CharacterStats.GetStatByName(stat).ToString(CultureInfo.InvariantCulture));
+                    AddAttribute(statInfo, stat, character.CharacterStats.GetStatByName(stat).ToString(CultureInfo.InvariantCulture));
                 }
                 prev.AppendChild(statInfo);
 
 
                 XmlNode levelProg = myXML.CreateElement("LevelProgressionInfo");
-                AddAttribute(levelProg, "CurrentLevel", temp.LevelProgress.Currentlevel.ToString(CultureInfo.InvariantCulture));
-                AddAttribute(levelProg, "CurrentExp", temp.LevelProgress.GetCurrentXP.ToString(CultureInfo.InvariantCulture));
-                AddAttribute(levelProg, "XPNeeded", temp.LevelProgress.GetXpUntilLevelUp.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(levelProg, "CurrentLevel", character.LevelProgress.Currentlevel.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(levelProg, "CurrentExp", character.LevelProgress.GetCurrentXP.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(levelProg, "XPNeeded", character.LevelProgress.GetXpUntilLevelUp.ToString(CultureInfo.InvariantCulture));
                 prev.AppendChild(levelProg);
 
                 XmlNode fID = myXML.CreateElement("FurnitureInfo");
-                for (int i = 0; i < temp.FurnitureID.Length; i++)
+                for (int i = 0; i < character.FurnitureID.Length; i++)
                 {
                     string id = string.Empty;
 
                     // Stores an ID of 0 as -1.
-                    if (temp.FurnitureID[i] == 0)
+                    if (character.FurnitureID[i] == 0)
                     {
                         id = "-1";
                     }
                     else
                     {
-                        id = temp.FurnitureID[i].ToString();
+                        id = character.FurnitureID[i].ToString();
                     }
 
                     AddAttribute(fID, "ID_" + i.ToString(), id);

@@ -29,40 +29,39 @@ namespace MeldaNorXML
             {
                 AddAttribute(myXML.DocumentElement, "Total", "0");
             }
-            Furniture f = furniture;
             // Element names cannot contain spaces, so they are swapped for SPACEPARSED before
             // building the element.
-            if (f._setPeiceName.Contains(" "))
+            if (furniture._setPeiceName.Contains(" "))
             {
-                f._setPeiceName = f._setPeiceName.Replace(" ", SPACEPARSED);
+                furniture._setPeiceName = furniture._setPeiceName.Replace(" ", SPACEPARSED);
             }
             // An existing node with the same name means the furniture is already stored, so
             // nothing is added or saved.
-            XmlNode node = FindNode(myXML.DocumentElement, f._setPeiceName);
+            XmlNode node = FindNode(myXML.DocumentElement, furniture._setPeiceName);
             if (node == null)
             {
              
-                node = myXML.CreateElement(f._setPeiceName);
+                node = myXML.CreateElement(furniture._setPeiceName);
                 XmlNode increasedStats = myXML.CreateElement("IncreasedStats");
                 //place as attributes
-                for(int i = 0;i<f.GetIncreasedStat.Length;i++)
+                for(int i = 0;i<furniture.GetIncreasedStat.Length;i++)
                 {
-                    string statName = f.GetIncreasedStat[i];
+                    string statName = furniture.GetIncreasedStat[i];
                     // Each stat name becomes an attribute name, so two equal stat names collapse
                     // into one attribute.
-                    AddAttribute(increasedStats, statName, f.GetIncreaseAmount[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    AddAttribute(increasedStats, statName, furniture.GetIncreaseAmount[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 node.AppendChild(increasedStats);
                 XmlNode decreasedStats = myXML.CreateElement("DecreasedStats");
                 for (int i = 0; i < furniture.GetDecreasedStat.Length; i++)
                 {
-                    string statName = f.GetDecreasedStat[i];
-                    AddAttribute(decreasedStats, statName, f.GetDecreasedAmount[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    string statName = furniture.GetDecreasedStat[i];
+                    AddAttribute(decreasedStats, statName, furniture.GetDecreasedAmount[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 node.AppendChild(decreasedStats);
                 
                 XmlNode ability = myXML.CreateElement("Ability");
-                AddAttribute(ability, "ID", f.AbilityID.ToString());
+                AddAttribute(ability, "ID", furniture.AbilityID.ToString());
                 node.AppendChild(ability);
 
                 myXML.DocumentElement.AppendChild(node);

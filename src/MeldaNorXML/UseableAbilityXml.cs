@@ -25,32 +25,30 @@ namespace MeldaNorXML
                 AddAttribute(myXML.DocumentElement, "Total", "0");
             }
 
-            UseableAbility temp = ability;
-
-            if (temp.abilityName.Contains(" "))
+            if (ability.abilityName.Contains(" "))
             {
-                temp.abilityName = temp.abilityName.Replace(" ", XMLBase.SPACEPARSED);
+                ability.abilityName = ability.abilityName.Replace(" ", XMLBase.SPACEPARSED);
             }
 
             // A new name makes a full node. For an existing one, only AbilityInfo values are
             // updated, and only where an attribute's name matches the type name at that same
             // position.
-            XmlNode prev = FindNode(myXML.DocumentElement, temp.abilityName);
+            XmlNode prev = FindNode(myXML.DocumentElement, ability.abilityName);
             if (prev == null)
             {
-                prev = myXML.CreateElement(temp.abilityName);
+                prev = myXML.CreateElement(ability.abilityName);
 
                 XmlNode abilityInfo = myXML.CreateElement("AbilityInfo");
                 for (int i = 0; i < AbilityData.GetAbilityTypes.Count; i++)
                 {
                     string att = AbilityData.GetAbilityTypes[i];
-                    AddAttribute(abilityInfo, att, temp.GetAbilityOptionByName(att));
+                    AddAttribute(abilityInfo, att, ability.GetAbilityOptionByName(att));
                 }
                 prev.AppendChild(abilityInfo);
 
-                if (temp.Debuffs != null)
+                if (ability.Debuffs != null)
                 {
-                    foreach (Debuff d in temp.Debuffs)
+                    foreach (Debuff d in ability.Debuffs)
                     {
                         XmlNode debuffInfo = myXML.CreateElement("DebuffInfo");
                         for (int i = 0; i < AbilityData.GetDebuffOptions.Count; i++)
@@ -61,9 +59,9 @@ namespace MeldaNorXML
                         prev.AppendChild(debuffInfo);
                     }
                 }
-                if (temp.Buffs != null)
+                if (ability.Buffs != null)
                 {
-                    foreach (Buff b in temp.Buffs)
+                    foreach (Buff b in ability.Buffs)
                     {
                         XmlNode buffInfo = myXML.CreateElement("BuffInfo");
                         for (int i = 0; i < AbilityData.GetBuffOptions.Count; i++)
@@ -75,9 +73,9 @@ namespace MeldaNorXML
                     }
                 }
 
-                if (temp.Effects != null)
+                if (ability.Effects != null)
                 {
-                    foreach (AbilityEffect e in temp.Effects)
+                    foreach (AbilityEffect e in ability.Effects)
                     {
                         XmlNode effectInfo = myXML.CreateElement("EffectInfo");
                         for (int i = 0; i < AbilityData.GetEffectOptions.Count; i++)
@@ -105,7 +103,7 @@ namespace MeldaNorXML
                     string att = AbilityData.GetAbilityTypes[i];
                     if (prev.Attributes[i].Name == att)
                     {
-                        prev.Attributes[i].Value = temp.GetAbilityOptionByName(att);
+                        prev.Attributes[i].Value = ability.GetAbilityOptionByName(att);
                     }
                 }
             }
