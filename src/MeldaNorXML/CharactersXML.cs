@@ -78,11 +78,11 @@ namespace MeldaNorXML
                 n = n.Replace(" ", XMLBase.SPACEPARSED);
             }
 
-            foreach (XmlNode doc in myXML.DocumentElement)
+            foreach (XmlNode node in myXML.DocumentElement)
             {
-                if (doc.Name == n)
+                if (node.Name == n)
                 {
-                    return int.Parse(doc.Attributes[0].Value);
+                    return int.Parse(node.Attributes[0].Value);
                 }
             }
 
@@ -95,11 +95,11 @@ namespace MeldaNorXML
         /// </summary>
         public XmlNode GetCharacterByName(string name)
         {
-            foreach (XmlNode doc in myXML.DocumentElement)
+            foreach (XmlNode node in myXML.DocumentElement)
             {
-                if (doc.Name == name)
+                if (node.Name == name)
                 {
-                    return doc;
+                    return node;
                 }
             }
 
@@ -125,14 +125,14 @@ namespace MeldaNorXML
 
         public XmlNode GetCharacterNodeByID(int id)
         {
-            foreach (XmlNode doc in myXML.DocumentElement)
+            foreach (XmlNode node in myXML.DocumentElement)
             {
                 // int.Parse runs before the name checks, so any child whose first attribute is not
                 // numeric throws.
-                if ((int.Parse(doc.Attributes[0].Value) == id) && doc.Attributes[0].Name == "ID" && doc.Name != "Charac" +
+                if ((int.Parse(node.Attributes[0].Value) == id) && node.Attributes[0].Name == "ID" && node.Name != "Charac" +
                     "ters")
                 {
-                    return doc;
+                    return node;
                 }
             }
 

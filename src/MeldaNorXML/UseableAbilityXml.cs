@@ -120,14 +120,14 @@ namespace MeldaNorXML
 
         public XmlNode GetAbilityNodeByID(int id)
         {
-            foreach (XmlNode doc in myXML.DocumentElement)
+            foreach (XmlNode node in myXML.DocumentElement)
             {
                 // int.Parse runs before the name checks, so any child whose first attribute is not
                 // numeric throws.
-                if ((int.Parse(doc.Attributes[0].Value) == id) && doc.Attributes[0].Name == "ID" && doc.Name != "UseableAb" +
+                if ((int.Parse(node.Attributes[0].Value) == id) && node.Attributes[0].Name == "ID" && node.Name != "UseableAb" +
                     "ilitys")
                 {
-                    return doc;
+                    return node;
                 }
             }
 
@@ -137,11 +137,11 @@ namespace MeldaNorXML
 
         public XmlNode GetAbilityByName(string name)
         {
-            foreach (XmlNode doc in myXML.DocumentElement)
+            foreach (XmlNode node in myXML.DocumentElement)
             {
-                if (doc.Name == name)
+                if (node.Name == name)
                 {
-                    return doc;
+                    return node;
                 }
             }
 
@@ -150,11 +150,11 @@ namespace MeldaNorXML
 
         public int GetAbilityIDByname(string name)
         {
-            foreach (XmlNode doc in myXML.DocumentElement)
+            foreach (XmlNode node in myXML.DocumentElement)
             {
-                if (doc.Name == name)
+                if (node.Name == name)
                 {
-                    return int.Parse(doc.Attributes[0].Value);
+                    return int.Parse(node.Attributes[0].Value);
                 }
             }
 
